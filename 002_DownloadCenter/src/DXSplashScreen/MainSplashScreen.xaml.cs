@@ -1,0 +1,22 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Reflection;
+
+namespace DownloadCenter.DXSplashScreen
+{
+    /// <summary>
+    /// Interaction logic for MainSplashScreen.xaml
+    /// </summary>
+    public partial class MainSplashScreen : UserControl
+    {
+        public MainSplashScreen()
+        {
+            InitializeComponent();
+            Version version = Assembly.GetExecutingAssembly().GetName().Version;
+            versionText.Text = string.Format("Version: {0}", Assembly.GetExecutingAssembly().GetName().Version).Substring(0,14);
+            BuildText.Text = string.Format("Build: {0}", Assembly.GetExecutingAssembly().GetName().Version.ToString().Substring(6));
+        }
+   
+    }
+}
