@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DXStyle;
 using System.IO;
 using System.Security;
 

@@ -163,7 +163,7 @@ namespace DownloadCenter.Model
         {
             try
             {
-                if (installers.Type == Installers.InstallerType.http)
+                if (installers.Type == Installers.InstallerType.Website)
                 {
                     if (!isDownloading)
                     {

@@ -5,7 +5,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 
 
-using DownloadCenter.Model.Installers;
+using Color = DownloadCenter.Model.Installers.Color;
 
 namespace DownloadCenter.ViewModel
 {
@@ -29,7 +29,7 @@ namespace DownloadCenter.ViewModel
             {
                 return new SolidColorBrush(Colors.Green);
             }
-            else if (currentStatus == Color.New)
+            else if (currentStatus == Color.Current)
             {
                 return new SolidColorBrush(Colors.Gray);
             }

@@ -5,7 +5,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 
 
-using DownloadCenter.Model.Installers;
+using Color = DownloadCenter.Model.Installers.Color;
 
 namespace DownloadCenter.ViewModel
 {

@@ -5,7 +5,7 @@ using System.Windows.Data;
 
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using DownloadCenter.Model.Installers;
+using Color = DownloadCenter.Model.Installers.Color;
 
 namespace DownloadCenter.ViewModel
 {
@@ -46,7 +46,7 @@ namespace DownloadCenter.ViewModel
                         return new BitmapImage(new Uri("pack://application:,,,/Resources/Warning.png"));
                     }
                 }
-                else if (currentStatus == Color.New)
+                else if (currentStatus == Color.Current)
                 {
                     try
                     {

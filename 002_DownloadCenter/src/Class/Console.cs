@@ -3,7 +3,7 @@ using System.IO;
 using System.Threading;
 
 
-namespace DownloadCenter.ViewModel
+namespace DownloadCenter.Class
 {
     /// <summary>
     /// Shadows System.Console inside this namespace, so calls to the real console must be written
