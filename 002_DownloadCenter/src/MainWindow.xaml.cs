@@ -96,6 +96,9 @@ namespace DownloadCenter
         #region Loading Method
         public void Test_Loaded(object sender, RoutedEventArgs e)
         {
+            // The splash screen that App showed during the set-up goes once the window has loaded.
+            DevExpress.Xpf.Core.DXSplashScreen.Close();
+
             // CallingName and CallingPath come from the App. CallingName is null when the program
             // was started without a calling product.
             string CallingProduct = ((App)App.Current).CallingName;
