@@ -392,9 +392,7 @@ namespace DownloadCenter.ViewModel
             set
             {
                 hasDiagnostics = value;
-                // The notification name is lowercase and does not match the property name, so a
-                // binding to HasDiagnostics is not refreshed by this setter.
-                OnPropertyChanged("hasDiagnostics");
+                OnPropertyChanged("HasDiagnostics");
             }
         }
 
