@@ -102,11 +102,9 @@ namespace Microsoft.SharePoint.Client
 
     public class Folder
     {
-        private readonly ClientContext context;
-
         internal Folder(ClientContext context, string serverRelativeUrl)
         {
-            this.context = context;
+            Context = context;
             ServerRelativeUrl = serverRelativeUrl;
             Folders = new FolderCollection(this);
             Files = new FileCollection(this);
@@ -120,9 +118,9 @@ namespace Microsoft.SharePoint.Client
 
         public FileCollection Files { get; }
 
-        internal ClientContext Context => context;
+        internal ClientContext Context { get; }
 
-        internal string LocalPath => context.LocalPath(ServerRelativeUrl);
+        internal string LocalPath => Context.LocalPath(ServerRelativeUrl);
     }
 
     public class FolderCollection : IEnumerable<Folder>
