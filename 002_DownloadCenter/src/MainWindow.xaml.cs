@@ -129,13 +129,12 @@ namespace DownloadCenter
                 CallingProduct = CallingProduct.ToLower();
                 // A product matches when its name contains the caller's name, ignoring case. For
                 // example, "ezslam" matches both "EZSlam" and "EZSlamX". Each match selects the
-                // product again using the lowercased caller name, not p.Name, so the view model
-                // must accept that form.
+                // product by its own name, p.Name.
                 foreach (Products p in TheViewModel.ProductsAvalable)
                 {
                     if (p.Name.ToLower().Contains(CallingProduct))
                     {
-                        TheViewModel.setSelectedProd(CallingProduct);
+                        TheViewModel.setSelectedProd(p.Name);
                         TheViewModel.SetStartingAsDefault();
                         lblStartedSoftware.Visibility = Visibility.Visible;
                         gridDevices.Visibility = Visibility.Hidden;
@@ -489,7 +488,7 @@ namespace DownloadCenter
         {
             // Launch only acts when the selected product reports installed. Otherwise the click is
             // ignored without a message.
-            if (TheViewModel.SelectedProduct.IsInstalled)
+            if (TheViewModel.ProductIsInstalled)
             {
                 TheViewModel.Launch();
             }

@@ -1530,7 +1530,7 @@ namespace DownloadCenter.Model
                                 {
                                     if (DXMessageBox.Show("We will close download center to complete the uninstall process.", "Uninstall", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                                     {
-
+                                        break;
                                     }
                                     else
                                     {

@@ -193,15 +193,7 @@ namespace DownloadCenter.Model
                                     Directory.CreateDirectory(destBasePath);
                                 }
 
-                                if (!installers.IsDaily)
-                                {
-                                    File.Copy(BuildPath + "\\" + installers.Name + "\\" + installers.InstallerFullName, destFile);
-                                }
-                                else
-                                {
-                                    File.Copy(BuildPath + "\\" + products.Name + "\\Daily\\" + installers.InstallerFullName, destFile);
-
-                                }
+                                File.Copy(installers.BuildDirectoryPath, destFile, true);
                                 isDownloading = false;
                                 installers.IsDownloaded = true;
                                 App.Current.Dispatcher.Invoke(() => {
@@ -269,7 +261,8 @@ namespace DownloadCenter.Model
         {
             List<Products> listProducts = new List<Products>();
             foreach (string name in ProductNames)
-                listProducts.Add(new Products(name,"",""));
+                if (!ProductsList.Any(x => x.Name == name))
+                    listProducts.Add(new Products(name,"",""));
 
             foreach (Products p in listProducts)
                 if (!ProductsList.Contains(p))
@@ -286,16 +279,16 @@ namespace DownloadCenter.Model
                     foreach (string s in folder)
                     {
                         string filename = s.Substring(s.LastIndexOf('\\') + 1).Trim();
-                        Products temp = new Products(filename, "", s.ToString());//ones with blank url is not from websites. and these directories need to be accessed with Directory.
-                        if (ProductsList.Contains(temp))
+                        Products fnProduct = ProductsList.Where(x => x.Name == filename).FirstOrDefault();
+                        if (fnProduct != null)
                         {
-                            Products fnProduct = ProductsList.Where(x => x.Name == temp.Name).FirstOrDefault();
                             fnProduct.BuildDirectoryPath = (BuildPath + "\\" + filename);
                             fnProduct.UpdateInstallers();//get build server path
 
                         }
                         else
                         {
+                            Products temp = new Products(filename, "", s.ToString());//ones with blank url is not from websites. and these directories need to be accessed with Directory.
                             ProductsList.Add(temp);
                         }
                     }

@@ -1184,6 +1184,7 @@ namespace DownloadCenter.ViewModel
             set
             {
                 _shouldHideUninstall = value;
+                OnPropertyChanged("ShouldHideUninstall");
             }
         }
         #endregion
