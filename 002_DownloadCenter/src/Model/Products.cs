@@ -1671,7 +1671,7 @@ namespace DownloadCenter.Model
                         dictinctCollected.Remove(DefaultInstalledpath);
                     }
 
-                    tw.WriteLine(DefaultInstalledpath);
+                    if (IsInstalled) { tw.WriteLine(DefaultInstalledpath); }
 
                     foreach (string line in dictinctCollected)
                     {
@@ -1934,7 +1934,7 @@ namespace DownloadCenter.Model
         internal void RollBackRestorePoint(RestorePoints restorePoint, ProductChecker appProdChecker)
         {
 
-            string path = DefaultInstalledpath.Substring(0, DefaultInstalledpath.Length - Name.Length - 4);
+            string path = IsInstalled ? DefaultInstalledpath.Substring(0, DefaultInstalledpath.Length - Name.Length - 4) : "";
             string tempPath = tempZipPath;
             string restorePath = restorePoint.Location;
             string pubDir = BaseProductPubPath;
@@ -2127,8 +2127,8 @@ namespace DownloadCenter.Model
             if (IsInstalled && RestoreHelper.ClearAndCreateTempZipFolder(tempZipPath, appProdChecker) && path.Path != "")
             {
                 string restorePointPath = BaseProductPath + "\\RestorePoints";
-                ZipFile.CreateFromDirectory(path.Path, tempZipPath + Name + ".zip");
-                ZipFile.CreateFromDirectory(path.Path, tempZipPath + Name + "Data.zip");
+                ZipFile.CreateFromDirectory(path.BaseDirectory, tempZipPath + Name + ".zip");
+                ZipFile.CreateFromDirectory(BaseProductPubPath, tempZipPath + Name + "Data.zip");
                 ZipFile.CreateFromDirectory(tempZipPath, restorePointPath + "\\" + restoreDescription + ".zip");
                 LargeFileSizeDetected = false;
                 UpdateRestorePoints();

@@ -312,7 +312,7 @@ namespace DownloadCenter.Model
         public async void DiscoverFirstTime()
         {
             Console.WriteLog("Checking users computer for installed CalvoMex software");
-            var result = await Task.Run(() => DiscoverInstalledPaths());
+            var result = await Task.Run(() => DiscoverInstalledPaths(tokenSource.Token));
             if (result == null)
                 return;
             foreach (Products p in ProductsList)
@@ -396,7 +396,7 @@ namespace DownloadCenter.Model
                 //if the folder corresponds with product names we are looking for
                 foreach (string s in folders)
                 {
-                    if (ProductNames.Any(x => x ==Path.GetFileNameWithoutExtension(s)))
+                    if (ProductNames.Any(x => x ==Path.GetFileName(s)))
                     {
                         var di = new DirectoryInfo(s);
                             //product name is the folderName pulled from paths

@@ -1728,6 +1728,7 @@ namespace DownloadCenter.ViewModel
             Class.Console.WriteLog("Creating restore point for ", SelectedLocation.Name);
             SelectedProduct.CreateRestorePointByLocation(restoreTxt, SelectedLocation, AppProductChecker);
             lsbRestore.Items.Refresh();
+            OnPropertyChanged("SelectedProduct");
             Class.Console.WriteLog("Finished restore point for ", SelectedLocation.Name);
         }
 
