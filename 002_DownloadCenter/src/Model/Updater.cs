@@ -259,14 +259,9 @@ namespace DownloadCenter.Model
 
         private void PopulateFoundProducts()
         {
-            List<Products> listProducts = new List<Products>();
             foreach (string name in ProductNames)
                 if (!ProductsList.Any(x => x.Name == name))
-                    listProducts.Add(new Products(name,"",""));
-
-            foreach (Products p in listProducts)
-                if (!ProductsList.Contains(p))
-                    ProductsList.Add(p);
+                    ProductsList.Add(new Products(name,"",""));
         }
 
         private void PopulateBuildServerProducts()
