@@ -58,9 +58,7 @@ namespace DownloadCenter
         /// <param name="stuff"></param>
         public static void WriteLog(string stuff)
         {
-            // The text passes through string.Format with no arguments, so the message must not
-            // contain unescaped braces.
-            string t = string.Format("DC " + DateTime.Now.ToString() + " " + stuff);
+            string t = "DC " + DateTime.Now.ToString() + " " + stuff;
             System.Console.WriteLine(t);
             LogLine(t);
         }
@@ -72,7 +70,7 @@ namespace DownloadCenter
         public static void WriteLog(object stuff)
         {
             // A null argument throws here, before anything is printed or logged.
-            string t = string.Format("DC " + DateTime.Now.ToString() + " " + stuff.ToString());
+            string t = "DC " + DateTime.Now.ToString() + " " + stuff.ToString();
             System.Console.WriteLine(t);
             LogLine(t);
         }
@@ -84,7 +82,7 @@ namespace DownloadCenter
         public static void WriteLog(Exception stuff)
         {
             // Only the exception message is written, not its type or stack trace.
-            string t = string.Format("DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString());
+            string t = "DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString();
             System.Console.WriteLine(t);
             LogLine(t);
         }
@@ -96,9 +94,7 @@ namespace DownloadCenter
         /// <param name="stuff2"></param>
         public static void WriteLog(string stuff, object stuff2)
         {
-            // The timestamp is added before formatting, so placeholders in stuff are filled from
-            // stuff2.
-            string t = string.Format("DC " + DateTime.Now.ToString() + " " + stuff, stuff2);
+            string t = "DC " + DateTime.Now.ToString() + " " + stuff + stuff2;
             System.Console.WriteLine(t);
             LogLine(t);
         }
@@ -131,15 +127,16 @@ namespace DownloadCenter
                     if (!Directory.Exists(LogPath))
                         Directory.CreateDirectory(LogPath);
 
-                    // FileName is read again at line 129, so the file checked here and the file
-                    // appended to can differ around midnight.
-                    if (!File.Exists(LogPath + FileName))
-                        File.Create(LogPath + FileName).Dispose();
-
-                    // Only the append is serialized across tasks. The directory and file checks
-                    // above run outside the lock.
+                    // The file check and the append are serialized across tasks, so a second
+                    // task cannot create the file again over lines already appended. The
+                    // directory check above runs outside the lock.
                     lock (FileLock)
                     {
+                        // FileName is read again below, so the file checked here and the file
+                        // appended to can differ around midnight.
+                        if (!File.Exists(LogPath + FileName))
+                            File.Create(LogPath + FileName).Dispose();
+
                         try
                         {
                             File.AppendAllText(LogPath + FileName, text + Environment.NewLine);
@@ -167,7 +164,7 @@ namespace DownloadCenter
         /// <param name="stuff"></param>
         public static void WriteLine(string stuff)
         {
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff);
         }
 
         /// <summary>
@@ -176,7 +173,7 @@ namespace DownloadCenter
         /// <param name="stuff"></param>
         public static void WriteLine(object stuff)
         {
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff.ToString()));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff.ToString());
         }
 
         /// <summary>
@@ -185,7 +182,7 @@ namespace DownloadCenter
         /// <param name="stuff"></param>
         public static void WriteLine(Exception stuff)
         {
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString()));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString());
         }
 
         /// <summary>
@@ -195,9 +192,7 @@ namespace DownloadCenter
         /// <param name="stuff2"></param>
         public static void WriteLine(string stuff, object stuff2)
         {
-            // Unlike WriteLog, this overload concatenates stuff2 and does not treat stuff as a
-            // format string.
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff + stuff2.ToString()));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff + stuff2.ToString());
         }
 
         /// <summary>

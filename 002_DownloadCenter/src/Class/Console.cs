@@ -23,22 +23,20 @@ namespace DownloadCenter.Class
 
         public static void WriteLog(string stuff)
         {
-            // The message is used as a format string, so text containing braces such as "{0}"
-            // throws a FormatException here.
-            string logString = String.Format("DC " + DateTime.Now.ToString() + " " + stuff);
+            string logString = "DC " + DateTime.Now.ToString() + " " + stuff;
             System.Console.WriteLine(logString);
             LogLine(logString);
         }
         public static void WriteLog(object stuff)
         {
             // Throws on a null argument, since ToString is called directly.
-            string logString = String.Format("DC " + DateTime.Now.ToString() + " " + stuff.ToString());
+            string logString = "DC " + DateTime.Now.ToString() + " " + stuff.ToString();
             System.Console.WriteLine(logString);
             LogLine(logString);
         }
         public static void WriteLog(Exception stuff)
         {
-            string logString = String.Format("DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString());
+            string logString = "DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString();
             System.Console.WriteLine(logString);
             LogLine(logString);
         }
@@ -46,9 +44,8 @@ namespace DownloadCenter.Class
         {
             try
             {
-                // Any failure, including a null second argument or braces in the text, is
-                // swallowed and nothing is logged.
-                string logString = string.Format("DC " + DateTime.Now.ToString() + " " + stuff + stuff2.ToString());
+                // Any failure, such as a null second argument, is swallowed and nothing is logged.
+                string logString = "DC " + DateTime.Now.ToString() + " " + stuff + stuff2.ToString();
                 System.Console.WriteLine(logString);
                 LogLine(logString);
             }
@@ -79,12 +76,12 @@ namespace DownloadCenter.Class
             {
                 // The logging folder is not created here; if it is missing, Create throws and the
                 // outer catch drops the line.
-                if (!File.Exists(LogPath + FileName))
-                {
-                    File.Create(LogPath + FileName).Dispose();
-                }
                 lock (FileLock)
                 {
+                    if (!File.Exists(LogPath + FileName))
+                    {
+                        File.Create(LogPath + FileName).Dispose();
+                    }
                     var txt = text;
                     try
                     {
@@ -121,19 +118,19 @@ namespace DownloadCenter.Class
         /// </summary>
         public static void WriteLine(string stuff)
         {
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff);
         }
         public static void WriteLine(object stuff)
         {
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff.ToString()));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff.ToString());
         }
         public static void WriteLine(Exception stuff)
         {
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString()));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff.Message.ToString());
         }
         public static void WriteLine(string stuff, object stuff2)
         {
-            System.Console.WriteLine(string.Format("DC " + DateTime.Now.ToString() + " " + stuff + stuff2.ToString()));
+            System.Console.WriteLine("DC " + DateTime.Now.ToString() + " " + stuff + stuff2.ToString());
         }
         public static void WriteLine(string stuff, object object0, object object1)
         {
