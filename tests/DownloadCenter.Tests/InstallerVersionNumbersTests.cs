@@ -9,9 +9,11 @@ namespace DownloadCenter.Tests
     {
         [Theory]
         [InlineData("5.1", "5.1.0.0")]
+        [InlineData("10.12", "10.12.0.0")]
+        [InlineData("5.1.2", "5.1.2.0")]
         [InlineData("5.1.2.3", "5.1.2.3")]
         [InlineData("Not Installed", "0.0.0.0")]
-        public void ParsesTwoAndFourPartVersions(string version, string parsed)
+        public void ParsesTwoThreeAndFourPartVersions(string version, string parsed)
         {
             Assert.Equal(parsed, new InstallerVersionNumbers(version).ToString());
         }

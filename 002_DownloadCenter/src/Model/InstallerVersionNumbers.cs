@@ -3,8 +3,8 @@ using System;
 namespace DownloadCenter.Model
 {
     /// <summary>
-    /// Four-part version parsed from "a.b" or "a.b.c.d". Fields 3 and 4 go to Revision and Build,
-    /// in that order.
+    /// Four-part version parsed from "a.b", "a.b.c" or "a.b.c.d". Fields 3 and 4 go to Revision and
+    /// Build, in that order; a missing field is 0.
     /// </summary>
     public class InstallerVersionNumbers : IComparable<InstallerVersionNumbers>
     {
@@ -29,9 +29,8 @@ namespace DownloadCenter.Model
             {
                 this.FullVersion = "0.0.0.0";
             }
-            // Exactly 3 characters means "a.b" with single digits. "10.1" has four characters and
-            // falls to the four-part branch, where numbers[2] throws. Null input throws here too.
-            if (this.FullVersion.Length == 3)
+            // Two dot-separated parts mean "a.b", whatever their length. Null input throws here.
+            if (this.FullVersion.Split('.').Length == 2)
             {
                 string[] numbers = this.FullVersion.Split('.');
                 this.Major = Convert.ToInt32(numbers[0]);
@@ -45,7 +44,7 @@ namespace DownloadCenter.Model
                 this.Major = Convert.ToInt32(numbers[0]);
                 this.Minor = Convert.ToInt32(numbers[1]);
                 this.Revision = Convert.ToInt32(numbers[2]);
-                this.Build = Convert.ToInt32(numbers[3]);
+                this.Build = numbers.Length > 3 ? Convert.ToInt32(numbers[3]) : 0;
             }         
         }
 

@@ -52,7 +52,7 @@ namespace DownloadCenter.Model
                 {
                     return Installers.Color.Update;
                 }
-                // Both strings must parse as "a.b" or "a.b.c.d". Any other shape makes
+                // Both strings must parse as "a.b", "a.b.c" or "a.b.c.d". Any other shape makes
                 // InstallerVersionNumbers throw, and nothing here catches it.
                 InstallerVersionNumbers installed = new InstallerVersionNumbers(this.CurrentlyInstalledVersion);
                 InstallerVersionNumbers thisInstaller = new InstallerVersionNumbers(this.VersionString);
@@ -843,6 +843,7 @@ namespace DownloadCenter.Model
                     // kept, which is the date. For example, "3/14/2024 10:05:00 AM" becomes
                     // "3/14/2024".
                     string creationDate = dateTimeResponse.LastModified.ToString();
+                    dateTimeResponse.Close();
                     var endIndex = creationDate.IndexOf(" ");
                     creationDate = creationDate.Substring(0, endIndex);
                     if (creationDate != installerCreationDate)
@@ -863,6 +864,7 @@ namespace DownloadCenter.Model
                     // Size in mebibytes to 2 decimals. For example, 52428800 bytes gives "50.00
                     // MB".
                     var size = ((sizeResponse.ContentLength / 1048576.0).ToString("n2") + " MB");
+                    sizeResponse.Close();
                     if (_size != size)
                     {
                         _size = size;
@@ -917,10 +919,10 @@ namespace DownloadCenter.Model
         /// </summary>
         public void ParseVersion()
         {
-            // A length of exactly 3 is taken as "a.b", for example "5.1". Any other non-empty
-            // string must have at least four dot-separated integers, or Convert or the indexing
-            // throws.
-            if (this.VersionString.Length == 3)
+            // Two dot-separated parts are taken as "a.b", for example "5.1" or "10.12". Any other
+            // non-empty string must have at least three dot-separated integers, or Convert or the
+            // indexing throws; a missing fourth part leaves InstallerBld at 0.
+            if (this.VersionString.Split('.').Length == 2)
             {
                 string[] numbers = this.VersionString.Split('.');
                 this.InstallerMaj = Convert.ToInt32(numbers[0]);
@@ -933,7 +935,7 @@ namespace DownloadCenter.Model
                 this.InstallerMaj = Convert.ToInt32(numbers[0]);
                 this.InstallerMin = Convert.ToInt32(numbers[1]);
                 this.InstallerRev = Convert.ToInt32(numbers[2]);
-                this.InstallerBld = Convert.ToInt32(numbers[3]);
+                this.InstallerBld = numbers.Length > 3 ? Convert.ToInt32(numbers[3]) : 0;
 
             }
         }
