@@ -184,7 +184,7 @@ namespace DownloadCenter.Model
                         {
                             string destFile = CombineInside(CombineInside(BaseUpdaterPath, installers.Name + "\\Downloads"), installers.InstallerFullName);
                             OnCopyStarted(this, new EventArgs());
-                            string destBasePath = BaseUpdaterPath + "\\" + installers.Name;
+                            string destBasePath = Path.GetDirectoryName(destFile);
                             isDownloading = true;
                             Task.Run(() =>
                             {
@@ -199,7 +199,16 @@ namespace DownloadCenter.Model
                                 App.Current.Dispatcher.Invoke(() => {
                                     UpdateInstaller(installers, new EventArgs());
                                 });
-                            });
+                            }).ContinueWith(t =>
+                            {
+                                // A failed copy ends like a finished one, so the next download
+                                // is taken and the progress panel goes.
+                                isDownloading = false;
+                                Console.WriteLog(t.Exception.InnerException);
+                                App.Current.Dispatcher.Invoke(() => {
+                                    UpdateInstaller(installers, new EventArgs());
+                                });
+                            }, TaskContinuationOptions.OnlyOnFaulted);
                         }
                         else
                         {
@@ -358,6 +367,10 @@ namespace DownloadCenter.Model
                 }
                 return;
             }
+            catch (Exception ex)
+            {
+                Console.WriteLog(ex);
+            }
 
         }
 
@@ -483,7 +496,9 @@ namespace DownloadCenter.Model
                 #endregion
 
 
-            },tokenSource.Token);
+            // No token here: the checks inside see a cancel, even one made before the task
+            // starts, and end it through SearchStopped.
+            });
 
 
         }
