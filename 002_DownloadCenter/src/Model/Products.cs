@@ -745,7 +745,7 @@ namespace DownloadCenter.Model
 
                             string fullFileName = filePath.Substring(filePath.LastIndexOf('\\') + 1, filePath.Length - filePath.LastIndexOf('\\') - 1);
 
-                            string versionNumber = filePath.Substring(filePath.IndexOf('-') + 1, filePath.LastIndexOf('.') - filePath.IndexOf('-') - 1);
+                            string versionNumber = fullFileName.Substring(fullFileName.IndexOf('-') + 1, fullFileName.LastIndexOf('.') - fullFileName.IndexOf('-') - 1);
 
                             string productName = fullFileName.Substring(0, fullFileName.IndexOf('-'));
 
@@ -800,7 +800,7 @@ namespace DownloadCenter.Model
 
                     if (file.FullName.Contains("." + Updater.ezInstallerExtension) || file.FullName.Contains(".zip") || file.FullName.Contains(".ezi"))
                     {
-                        if (file.FullName.Contains("MCR")) { break; }
+                        if (file.FullName.Contains("MCR")) { continue; }
 
                         bool isUpdated = false;
                         string fileName = file.Name;
@@ -991,7 +991,7 @@ namespace DownloadCenter.Model
                             bool isBeta = false;
                             string fullFileName = filePath.Substring(filePath.LastIndexOf("\\") + 1, filePath.Length - filePath.LastIndexOf("\\") - 1);
 
-                            string versionNumber = filePath.Substring(filePath.IndexOf('-') + 1, filePath.LastIndexOf('.') - filePath.IndexOf('-') - 1);
+                            string versionNumber = fullFileName.Substring(fullFileName.IndexOf('-') + 1, fullFileName.LastIndexOf('.') - fullFileName.IndexOf('-') - 1);
 
                             string productName = fullFileName.Substring(0, fullFileName.IndexOf('-'));
 
@@ -1102,7 +1102,7 @@ namespace DownloadCenter.Model
                             bool subtractor = false;
                             string fullFileName = filePath.Substring(filePath.LastIndexOf("\\") + 1, filePath.Length - filePath.LastIndexOf("\\") - 1);
 
-                            string versionNumber = filePath.Substring(filePath.IndexOf('-') + 1, filePath.LastIndexOf('.') - filePath.IndexOf('-') - 1);
+                            string versionNumber = fullFileName.Substring(fullFileName.IndexOf('-') + 1, fullFileName.LastIndexOf('.') - fullFileName.IndexOf('-') - 1);
 
                             string productName = fullFileName.Substring(0, fullFileName.IndexOf('-'));
 
@@ -1207,7 +1207,7 @@ namespace DownloadCenter.Model
         public bool HasSize(string url)
         {
             WebClient client = new WebClient();
-            client.OpenRead(url);
+            client.OpenRead(url).Close();
             var strTotalSize = client.ResponseHeaders["Content-Length"];
 
             long i = Convert.ToInt64(strTotalSize);
@@ -1231,7 +1231,7 @@ namespace DownloadCenter.Model
                     {
                         if (file.FullName.Contains("MCR"))
                         {
-                            break;
+                            continue;
                         }
                         bool isDaily = true;
                         bool isUpdated = false;
@@ -1727,25 +1727,28 @@ namespace DownloadCenter.Model
                 List<string> dictinctCollected = new List<string>();
 
 
-
-                foreach (string line in File.ReadAllLines(BaseProductPath + "\\" + Name + ".txt"))
+                // Without a path list there is nothing to reorder; the .ini is still reset below.
+                if (File.Exists(BaseProductPath + "\\" + Name + ".txt"))
                 {
+                    foreach (string line in File.ReadAllLines(BaseProductPath + "\\" + Name + ".txt"))
+                    {
 
-                    collected.Add(line);
+                        collected.Add(line);
+                    }
+                    dictinctCollected = collected.Distinct().ToList();
+                    TextWriter tw = new StreamWriter(BaseProductPath + "\\" + Name + "Temp.txt");
+
+                    tw.WriteLine(DefaultInstalledpath);
+
+                    foreach (string line in dictinctCollected)
+                    {
+
+                        tw.WriteLine(line);
+                    }
+                    tw.Close();
+                    File.Delete(BaseProductPath + "\\" + Name + ".txt");
+                    File.Move(BaseProductPath + "\\" + Name + "Temp.txt", BaseProductPath + "\\" + Name + ".txt");
                 }
-                dictinctCollected = collected.Distinct().ToList();
-                TextWriter tw = new StreamWriter(BaseProductPath + "\\" + Name + "Temp.txt");
-
-                tw.WriteLine(DefaultInstalledpath);
-
-                foreach (string line in dictinctCollected)
-                {
-
-                    tw.WriteLine(line);
-                }
-                tw.Close();
-                File.Delete(BaseProductPath + "\\" + Name + ".txt");
-                File.Move(BaseProductPath + "\\" + Name + "Temp.txt", BaseProductPath + "\\" + Name + ".txt");
 
 
                 pdmCont = "[Install Path]";
@@ -2000,8 +2003,8 @@ namespace DownloadCenter.Model
                 // Get the current access control list (ACL) for the directory
                 DirectorySecurity directorySecurity = directoryInfo.GetAccessControl();
 
-                // Add the desired access rule to the directory's ACL
-                directorySecurity.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
+                // Give full control to the account doing the rollback, not to every local user
+                directorySecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
 
                 // Set the modified ACL back to the directory
                 directoryInfo.SetAccessControl(directorySecurity);
@@ -2138,7 +2141,7 @@ namespace DownloadCenter.Model
 
         private long GetFolderSize(string path)
         {
-            string[] files = Directory.GetFiles(path, "*.*");
+            string[] files = Directory.GetFiles(path, "*.*", SearchOption.AllDirectories);
             long totalSize = 0;
 
             foreach (string file in files)
