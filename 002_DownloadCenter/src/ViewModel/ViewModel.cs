@@ -434,9 +434,7 @@ namespace DownloadCenter.ViewModel
             set
             {
                 hasDownloadCenter = value;
-                // The notification name is lowercase and does not match the property name, so a
-                // binding to HasDownloadCenter is not refreshed by this setter.
-                OnPropertyChanged("hasDownloadCenter");
+                OnPropertyChanged("HasDownloadCenter");
             }
         }
 
@@ -907,9 +905,7 @@ namespace DownloadCenter.ViewModel
             set
             {
                 _IsVisible = value;
-                // Raises "SelectedInstaller" rather than "IsVisible", so bindings to IsVisible are
-                // not told about the change.
-                OnPropertyChanged("SelectedInstaller");
+                OnPropertyChanged("IsVisible");
             }
         }
         /// <summary>
@@ -1242,9 +1238,9 @@ namespace DownloadCenter.ViewModel
                 // internet.
                 request.Credentials = new NetworkCredential("buildserver@downloads.example", "PASSWORD_PLACEHOLDER");
 
-                // The response is never disposed. Reaching this line without an exception is the
-                // whole test.
+                // Reaching this line without an exception is the whole test.
                 FtpWebResponse res = (FtpWebResponse)request.GetResponse();
+                res.Close();
                 return true;
             }
             catch (Exception ex)
@@ -1884,10 +1880,9 @@ namespace DownloadCenter.ViewModel
 
         private void bw_DoworkUploadRestore(object sender, DoWorkEventArgs e)
         {
-            // This runs on the worker thread and reads SelectedRestorePoint live rather than the
-            // snapshot taken in UploadToSharePoint. Changing the selection before this point
-            // uploads a different restore point.
-            SharePointUploader.UploadFileToSharePointWithFeedBack(SelectedRestorePoint, bw);
+            // This runs on the worker thread and uploads the snapshot taken in UploadToSharePoint,
+            // the same point a cancel or an error deletes, whatever is selected meanwhile.
+            SharePointUploader.UploadFileToSharePointWithFeedBack(RestorePointCurrentlyBeingUploaded, bw);
             if (bw.CancellationPending)
             {
                 e.Cancel = true;
@@ -1937,6 +1932,13 @@ namespace DownloadCenter.ViewModel
             Application.Current.Dispatcher.Invoke((Action)delegate
             {
                 lsbRestore.Items.Refresh();
+                // The progress panel and the navigation controls are restored whether the creation
+                // succeeded, was cancelled or failed.
+                RestoreProgPnl.Visibility = Visibility.Collapsed;
+                lsbProducts.IsEnabled = true;
+                btnBackToSoftware.IsEnabled = true;
+                btnGoHome.IsEnabled = true;
+                RestorebnsPnl.Visibility = Visibility.Visible;
                 if (e.Cancelled)
                 {
                     DXMessageBox.Show("Creation of restore point canceled");
@@ -1947,13 +1949,6 @@ namespace DownloadCenter.ViewModel
                 }
                 else
                 {
-                    // The progress panel and the navigation controls are restored only on success.
-                    // After a cancel or an error they stay as they were.
-                    RestoreProgPnl.Visibility = Visibility.Collapsed;
-                    lsbProducts.IsEnabled = true;
-                    btnBackToSoftware.IsEnabled = true;
-                    btnGoHome.IsEnabled = true;
-                    RestorebnsPnl.Visibility = Visibility.Visible;
                     DXMessageBox.Show("Restore point created"); OnPropertyChanged("SelectedProduct");
                 }
             });
@@ -2116,10 +2111,8 @@ namespace DownloadCenter.ViewModel
                     var remainingTime = TimeSpan.FromSeconds((double)(timeSpan * e.TotalBytesToReceive / e.BytesReceived - timeSpan));
 
 
-                    // Only the Minutes and Seconds components are shown, so an estimate of an hour
-                    // or more drops its Hours part. For example, 3700 s shows as 1 minute, 40
-                    // seconds.
-                    TimeRemaining = (string.Format("Time Remaining: {0} Minutes, {1} Seconds", remainingTime.Minutes, remainingTime.Seconds));
+                    // Whole minutes include the hours, so 3700 s shows as 61 minutes, 40 seconds.
+                    TimeRemaining = (string.Format("Time Remaining: {0} Minutes, {1} Seconds", (int)remainingTime.TotalMinutes, remainingTime.Seconds));
                 }
 
                 OnPropertyChanged("RecievedSize");
