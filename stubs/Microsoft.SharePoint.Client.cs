@@ -86,7 +86,8 @@ namespace Microsoft.SharePoint.Client
 
         public List GetByTitle(string title)
         {
-            return new List(new Folder(context, webUrl + "/" + title));
+            // As on a site, the default library titled "Documents" lives at "Shared Documents".
+            return new List(new Folder(context, webUrl + "/" + (title == "Documents" ? "Shared Documents" : title)));
         }
     }
 

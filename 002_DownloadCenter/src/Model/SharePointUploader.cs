@@ -32,10 +32,9 @@ namespace DownloadCenter.Model
                     foreach (char c in myPassword.ToCharArray())
                         secImportantPassword.AppendChar(c);
                     context.Credentials = new SharePointOnlineCredentials("sender@company.example", secImportantPassword);
-                    // This name drops spaces and keeps ProductName. DeleteData builds its name the
-                    // other way, from Location with underscores, so it does not find files
-                    // uploaded here.
-                    string newFileName = ProductName + pointToUpload.Name + pointToUpload.DateCreated.ToString().Replace(" ", "").Replace(":", "-").Replace("/", "-") + ".zip";
+                    // Built as UploadFileToSharePointWithFeedBack and DeleteData build it, so
+                    // DeleteData finds files uploaded here.
+                    string newFileName = Path.GetFileNameWithoutExtension(pointToUpload.Location) + pointToUpload.DateCreated.ToString().Replace(" ", "_").Replace("/", "-").Replace(":", "-") + Path.GetExtension(pointToUpload.Location);
                     using (FileStream fs = new FileStream(pointToUpload.Location, FileMode.Open))
                     {
 
