@@ -18,6 +18,11 @@ namespace DownloadCenter.Model
 
             //Traverse all the nodes
             var nodes = htmlDoc.DocumentNode.SelectNodes("//table");
+            // A page without a table has nothing to list.
+            if (nodes == null)
+            {
+                return conforms;
+            }
             foreach (HtmlNode table in nodes)
             {
                 foreach (HtmlNode row in table.SelectNodes("tr"))
@@ -49,9 +54,9 @@ namespace DownloadCenter.Model
                     if (!(item.Contains("Parent Directory") || item == "Size" || item == "  - " || item == "" | item == " - " || item == "Description" || item.Contains(":") || item.Contains("&nbsp;") || item == "Name" || item == "&nbsp;" || item == " " || item == "Last modified"))
                     {
                         item = item.Replace(" ", "");
-                        // Spaces are removed first, then the last character is dropped from the
-                        // name, so "file.txt/" becomes "file.txt".
-                        string file = item.Substring(0, item.Length - 1);
+                        // Spaces are removed first, then a folder's trailing slash, so "Audit/"
+                        // becomes "Audit" and a file name is kept whole.
+                        string file = item.TrimEnd('/');
                         conforms.Add(new System.Tuple<string, string>(file, item_url));
                     }
                 }
