@@ -51,10 +51,8 @@ namespace DownloadCenter.Model
             var hour = rounded.Hour.ToString();
             var minute = rounded.Minute.ToString();
 
-            // The month is left out, so for example 14:05 on the 3rd of any month gives
-            // "2024-3-14-5", and different moments such as 1:15 and 11:5 can yield the same
-            // string.
-            var dateStr = year + "-" + day + "-" + hour + "-" + minute;
+            // For example 14:05 on 3 March 2024 gives "2024-3-3-14-5".
+            var dateStr = year + "-" + rounded.Month + "-" + day + "-" + hour + "-" + minute;
 
  
 

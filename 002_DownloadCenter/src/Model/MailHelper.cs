@@ -49,27 +49,27 @@ namespace DownloadCenter.Model
 
             string today = System.DateTime.Today.ToShortDateString();
             string timeOfDay = System.DateTime.Now.ToShortTimeString();
-            string hour = System.DateTime.Now.Hour.ToString();
-            string min = System.DateTime.Now.Minute.ToString();
-            // Hour and minute are appended without zero padding, so the name changes once per
-            // minute at most.
-            string curday = today + hour + min;
+            string hour = System.DateTime.Now.Hour.ToString("00");
+            string min = System.DateTime.Now.Minute.ToString("00");
+            // Hour and minute are zero padded, and seconds and milliseconds follow, so two
+            // errors in the same minute get names of their own.
+            string curday = today + hour + min + System.DateTime.Now.ToString("ssfff");
 
             // Slashes from the short date cannot appear in file names; other culture separators
             // pass through unchanged.
             curday = curday.Replace('/', '-');
 
             Directory.CreateDirectory(@"C:\Users\Public\Documents\CalvoMex\ErrorLog");
-            Directory.CreateDirectory(@"C:\Users\jdoe\Desktop\Test\");
+            Directory.CreateDirectory(BasePath + "Test\\");
 
-            Img.Save(@"C:\Users\jdoe\Desktop\Test\error" + curday + ".jpg");
+            Img.Save(BasePath + "Test\\error" + curday + ".jpg");
 
-            File.WriteAllText(@"C:\Users\jdoe\Desktop\Test\error" + curday + ".txt", ErrorMsg);
+            File.WriteAllText(BasePath + "Test\\error" + curday + ".txt", ErrorMsg);
 
-            // Everything in the folder is zipped, including files left by earlier calls. A second
-            // call in the same minute gives the same zip name, and CreateFromDirectory throws when
-            // that file exists.
-            ZipFile.CreateFromDirectory(@"C:\Users\jdoe\Desktop\Test\", "C:\\Users\\Public\\Documents\\"+"CalvoMex\\"+"ErrorLog\\"+"DLCenter" + curday + ".zip");
+            // Everything in the folder is zipped, including files left by earlier calls. The zip
+            // is the attachment SendEmail adds.
+            ZipFile.CreateFromDirectory(BasePath + "Test\\", "C:\\Users\\Public\\Documents\\"+"CalvoMex\\"+"ErrorLog\\"+"DLCenter" + curday + ".zip");
+            attach = new Attachment("C:\\Users\\Public\\Documents\\"+"CalvoMex\\"+"ErrorLog\\"+"DLCenter" + curday + ".zip");
         }
         public void SendEmail()
         {
@@ -85,14 +85,15 @@ namespace DownloadCenter.Model
                 mail.Body = "The Error msg is ERROR:" + ErrorMsg;
                 mail.Attachments.Add(attach);
 
-                client.Port = 465;
+                // SmtpClient speaks explicit TLS (STARTTLS) only, which the submission port takes.
+                client.Port = 587;
 
                 client.DeliveryMethod = SmtpDeliveryMethod.Network;
                 client.EnableSsl = true;
                 client.UseDefaultCredentials = false;
                 client.Credentials = myCreds;
                 client.Host = "box1155.bluehost.com";
-                client.Timeout = 100;
+                client.Timeout = 100000;
                 client.Send(mail);
             }
             catch (Exception ex)
