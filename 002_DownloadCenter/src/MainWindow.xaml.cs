@@ -629,7 +629,7 @@ namespace DownloadCenter
             if (String.IsNullOrEmpty(restoreTxtDefault))
             {
                 DevExpress.Xpf.Core.DXMessageBox.Show("File name must not be empty.");
-                this.txtRestoreDescriptionDefault.Focus();
+                this.txtRestoreInstallDescription.Focus();
                 flag = false;
             }
 
@@ -637,7 +637,7 @@ namespace DownloadCenter
             if (illegalCharList.Any(restoreTxtDefault.Contains))
             {
                 DevExpress.Xpf.Core.DXMessageBox.Show("Name cannot include any special characters (\\/:*?<>|).");
-                this.txtRestoreDescriptionDefault.Focus();
+                this.txtRestoreInstallDescription.Focus();
                 flag = false;
             }
 
@@ -649,7 +649,7 @@ namespace DownloadCenter
                 if (txtRestoreInstallDescription.Text.Equals(item.Name))
                 {
                     DevExpress.Xpf.Core.DXMessageBox.Show("File name already exists.");
-                    this.txtRestoreDescriptionDefault.Focus();
+                    this.txtRestoreInstallDescription.Focus();
                     flag = false;
                 }
             }

@@ -14,8 +14,8 @@ namespace DownloadCenter.DXSplashScreen
         {
             InitializeComponent();
             Version version = Assembly.GetExecutingAssembly().GetName().Version;
-            versionText.Text = string.Format("Version: {0}", Assembly.GetExecutingAssembly().GetName().Version).Substring(0,14);
-            BuildText.Text = string.Format("Build: {0}", Assembly.GetExecutingAssembly().GetName().Version.ToString().Substring(6));
+            versionText.Text = string.Format("Version: {0}", version.ToString(3));
+            BuildText.Text = string.Format("Build: {0}", version.Revision);
         }
    
     }

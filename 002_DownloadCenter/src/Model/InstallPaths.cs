@@ -21,14 +21,14 @@ namespace DownloadCenter.Model
         /// <param name="defaultInstalled"></param>
         public InstallPaths(string path, string name, string defaultInstalled)
         {
-            // With a null path, Name is left unset, so later paths built from Name use null.
+            // A null path is kept as "Not Found"; Name is set either way.
+            this.Name = name;
             if (path == null)
             {
                 this.Path = "Not Found";
             }
             else
             {
-                this.Name = name;
                 this.Path = path;
             }
             this.DefaultInstalled = defaultInstalled;
@@ -74,7 +74,7 @@ namespace DownloadCenter.Model
         {
             get
             {
-                if (this.Path == "")
+                if (this.Path == "" || this.Path == "Not Found")
                 {
                     return "Not Found";
                 }
@@ -102,8 +102,8 @@ namespace DownloadCenter.Model
             {
                 string folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDesktopDirectory);
                 DirectoryInfo directory = new DirectoryInfo(folder);
-                // Only the first desktop shortcut whose name contains Name is checked. Its target
-                // must be an existing file exactly equal to Path.
+                // Every desktop shortcut whose name contains Name is checked. A target that is an
+                // existing file exactly equal to Path counts.
                 foreach (System.IO.FileInfo currentFile in directory.GetFiles("*.lnk"))
                 {
                     if (currentFile.Name.Contains(this.Name))
@@ -116,7 +116,7 @@ namespace DownloadCenter.Model
                         }
                         else
                         {
-                            return "No";
+                            continue;
                         }
                     }
                 }
@@ -216,7 +216,7 @@ namespace DownloadCenter.Model
             }
             catch(Exception e)
             {
-                DXMessageBox.Show("Could not open the file location. Error:{0}", e.ToString());
+                DXMessageBox.Show(string.Format("Could not open the file location. Error:{0}", e.ToString()));
             }
         }
         public override string ToString()
