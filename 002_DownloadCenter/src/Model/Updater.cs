@@ -316,7 +316,15 @@ namespace DownloadCenter.Model
         public async void DiscoverFirstTime()
         {
             Console.WriteLog("Checking users computer for installed CalvoMex software");
-            var result = await Task.Run(() => DiscoverInstalledPaths(tokenSource.Token));
+            List<WriteFoundPaths> result = null;
+            try
+            {
+                result = await Task.Run(() => DiscoverInstalledPaths(tokenSource.Token));
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLog(ex);
+            }
             if (result == null)
                 return;
             foreach (Products p in ProductsList)
