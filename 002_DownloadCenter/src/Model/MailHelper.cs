@@ -68,8 +68,9 @@ namespace DownloadCenter.Model
 
             // Everything in the folder is zipped, including files left by earlier calls. The zip
             // is the attachment SendEmail adds.
-            ZipFile.CreateFromDirectory(BasePath + "Test\\", "C:\\Users\\Public\\Documents\\"+"CalvoMex\\"+"ErrorLog\\"+"DLCenter" + curday + ".zip");
-            attach = new Attachment("C:\\Users\\Public\\Documents\\"+"CalvoMex\\"+"ErrorLog\\"+"DLCenter" + curday + ".zip");
+            string zipPath = "C:\\Users\\Public\\Documents\\"+"CalvoMex\\"+"ErrorLog\\"+"DLCenter" + curday + ".zip";
+            ZipFile.CreateFromDirectory(BasePath + "Test\\", zipPath);
+            attach = new Attachment(zipPath);
         }
         public void SendEmail()
         {
