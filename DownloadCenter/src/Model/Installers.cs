@@ -80,18 +80,18 @@ namespace DownloadCenter.Model
 
         #region Various Properties
 
-        public Installers(string name, string installerVersionNum, string currentlyInstalledVersion, string fullURL, string buildDirectoryPath, string _InstallerFullName, string _Extension, Boolean Daily, Boolean isAdditional, Boolean isBeta = false)
+        public Installers(string name, string installerVersionNum, string currentlyInstalledVersion, string fullURL, string buildDirectoryPath, string installerFullName, string extension, Boolean isDaily, Boolean isAdditional, Boolean isBeta = false)
         {
             this.Name = name;
             this.VersionString = installerVersionNum;
             this.FullURL = fullURL;
             this.BuildDirectoryPath = buildDirectoryPath;
-            this.InstallerFullName = _InstallerFullName;
+            this.InstallerFullName = installerFullName;
             // Start empty. The read below fills the backing field from disk, and
             // CurrentMaj..CurrentBld with it, before any comparison is made.
             this._CurrentlyInstalledVersion = "";
-            this.Extension = _Extension;
-            this.IsDaily = Daily;
+            this.Extension = extension;
+            this.IsDaily = isDaily;
             this.IsBeta = isBeta;
             this.IsAdditional = isAdditional;
             // The value is discarded. The read is done only for its side effect of loading the

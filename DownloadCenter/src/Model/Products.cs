@@ -206,7 +206,7 @@ namespace DownloadCenter.Model
             set { }
         }
 
-        public string InstalledVerison
+        public string InstalledVersion
         {
             get
             {
@@ -624,7 +624,7 @@ namespace DownloadCenter.Model
                                 int Bld = currFileVerInfo.ProductBuildPart;
 
 
-                                InstalledVerison = Maj + "." + Min + "." + Bld + "." + Rev;
+                                InstalledVersion = Maj + "." + Min + "." + Bld + "." + Rev;
                                 InstalledBuildNum = Bld;
                             }
 
@@ -647,13 +647,13 @@ namespace DownloadCenter.Model
                 if (WebsiteType)
                 {
 
-                    List<Tuple<string, string>> DLRcollect = new List<Tuple<string, string>>();
+                    List<Tuple<string, string>> listing = new List<Tuple<string, string>>();
                     bool ftpRequestSuccess = false;
                     Console.WriteLog("Starting parsing of ftp installers found for " + Name);
                     try
                     {
                         string ftp = "ftp://ftp.updates.example//SoftwareUpdates//" + Name + "//";
-                        DLRcollect = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL);
+                        listing = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL);
                         ftpRequestSuccess = true;
                     }
                     catch (Exception ftpException)
@@ -665,9 +665,9 @@ namespace DownloadCenter.Model
                         try
                         {
                             List<Installers> installerList = new List<Installers>();
-                            foreach (Tuple<string, string> threeple in DLRcollect)
+                            foreach (Tuple<string, string> entry in listing)
                             {
-                                string installerName = threeple.Item1;
+                                string installerName = entry.Item1;
                                 if (installerName == "Daily")
                                 {
                                     continue;
@@ -676,11 +676,11 @@ namespace DownloadCenter.Model
                                 {
                                     continue;
                                 }
-                                string directoryURL = threeple.Item2;
+                                string directoryURL = entry.Item2;
                                 if (installerName.Contains(Updater.ezInstallerExtension) || installerName.Contains(".zip") || installerName.Contains(".ezi"))
                                 {
                                     bool isDaily = false;
-                                    bool isBeta = false;
+                                    bool isAdditional = false;
                                     string name = installerName.Substring(0, installerName.IndexOf('-'));
                                     int subNumberLength = installerName.LastIndexOf('.') - installerName.IndexOf('-') - 1;
                                     string versionString = installerName.Substring(installerName.IndexOf('-') + 1, subNumberLength);
@@ -697,13 +697,13 @@ namespace DownloadCenter.Model
                                         IsEXE = true;
                                     }
 
-                                    if (InstalledVerison != null)
+                                    if (InstalledVersion != null)
                                     {
 
-                                        installerProductVersionString = InstalledVerison;
+                                        installerProductVersionString = InstalledVersion;
 
                                     }
-                                    Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, isBeta);
+                                    Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, isAdditional);
                                     installerList.Add(installer);
 
 
@@ -729,7 +729,7 @@ namespace DownloadCenter.Model
                 //Build directory
                 if (BuildDirectoryPath != "")
                 {
-                    List<Installers> obtainedInstallers2 = new List<Installers>();
+                    List<Installers> buildInstallers = new List<Installers>();
 
                     string[] filePaths = Directory.GetFiles(BuildDirectoryPath);
 
@@ -741,7 +741,7 @@ namespace DownloadCenter.Model
                         {
 
                             bool isDaily = false;
-                            bool isBeta = false;
+                            bool isAdditional = false;
 
                             string fullFileName = filePath.Substring(filePath.LastIndexOf('\\') + 1, filePath.Length - filePath.LastIndexOf('\\') - 1);
 
@@ -751,23 +751,23 @@ namespace DownloadCenter.Model
 
                             string installerProductVersionString = "";
 
-                            string extension = fullFileName.Substring(fullFileName.ToString().LastIndexOf('.'), 4);
+                            string extension = fullFileName.Substring(fullFileName.LastIndexOf('.'), 4);
 
-                            if (InstalledVerison != null)
+                            if (InstalledVersion != null)
                             {
 
-                                installerProductVersionString = InstalledVerison;
+                                installerProductVersionString = InstalledVersion;
 
                             }
 
-                            Installers installer = new Installers(productName, versionNumber, installerProductVersionString, "", filePath, fullFileName, extension, isDaily, isBeta);
+                            Installers installer = new Installers(productName, versionNumber, installerProductVersionString, "", filePath, fullFileName, extension, isDaily, isAdditional);
 
-                            obtainedInstallers2.Add(installer);
+                            buildInstallers.Add(installer);
 
                         }
 
                     }
-                    this.Installers.AddRange(obtainedInstallers2.Distinct());
+                    this.Installers.AddRange(buildInstallers.Distinct());
 
                 }
 
@@ -802,7 +802,7 @@ namespace DownloadCenter.Model
                     {
                         if (file.FullName.Contains("MCR")) { continue; }
 
-                        bool isUpdated = false;
+                        bool isAdditional = false;
                         string fileName = file.Name;
 
                         string versionNumber = fileName.Substring(fileName.IndexOf("-") + 1, (fileName.LastIndexOf('.') - fileName.IndexOf("-") - 1));
@@ -819,18 +819,18 @@ namespace DownloadCenter.Model
                         }
                         string installerProductVersionString = "";
 
-                        string extension = fileName.Substring(fileName.ToString().LastIndexOf('.'), 4);
+                        string extension = fileName.Substring(fileName.LastIndexOf('.'), 4);
 
-                        if (InstalledVerison != null)
+                        if (InstalledVersion != null)
                         {
 
-                            installerProductVersionString = InstalledVerison;
+                            installerProductVersionString = InstalledVersion;
 
                         }
                         Installers installer = null;
                         try
                         {
-                            installer = new Installers(productName, versionNumber, installerProductVersionString, "", "", fileName, extension, isDaily, isUpdated, isBeta);
+                            installer = new Installers(productName, versionNumber, installerProductVersionString, "", "", fileName, extension, isDaily, isAdditional, isBeta);
 
                         }
                         catch (Exception)
@@ -863,9 +863,6 @@ namespace DownloadCenter.Model
             try
             {
                 List<String> values = ver.Split('.').ToList<string>();
-                string major = values[0];
-                string minor = values[1];
-                string bugfix = values[2];
                 if (values[3] == "0")
                 {
                     return false;
@@ -885,8 +882,6 @@ namespace DownloadCenter.Model
             try
             {
                 List<String> values = ver.Split('.').ToList<string>();
-                string major = values[0];
-                string minor = values[1];
                 string rev = values[2];
                 string bugfix = values[3];
                 if (rev == "0")
@@ -914,18 +909,18 @@ namespace DownloadCenter.Model
             if (WebsiteType && Name != "DoorKitSDK")
             {
 
-                List<Tuple<string, string>> DLRcollect = new List<Tuple<string, string>>();
+                List<Tuple<string, string>> listing = new List<Tuple<string, string>>();
                 bool ftpRequestSuccess = false;
 
                 try
                 {
                     string ftp = "ftp://ftp.updates.example//SoftwareUpdates//" + Name + "/Daily/";
-                    DLRcollect = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "/Daily/");
+                    listing = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "/Daily/");
                     ftpRequestSuccess = true;
                 }
                 catch (Exception ftpException)
                 {
-                    Console.WriteLog(ftpException.Message.ToString());
+                    Console.WriteLog(ftpException.Message);
                 }
 
 
@@ -934,18 +929,18 @@ namespace DownloadCenter.Model
                 {
                     try
                     {
-                        if (DLRcollect.Count <= 0)
+                        if (listing.Count <= 0)
                         {
                             return;
                         }
-                        int index = SortDaily(DLRcollect);
-                        Tuple<string, string> threeple = DLRcollect[index];
-                        string installerName = threeple.Item1;
-                        string directoryURL = threeple.Item2;
+                        int index = SortDaily(listing);
+                        Tuple<string, string> entry = listing[index];
+                        string installerName = entry.Item1;
+                        string directoryURL = entry.Item2;
                         if (installerName.Contains(Updater.ezInstallerExtension) || installerName.Contains(".zip") || installerName.Contains(".ezi"))
                         {
                             bool isDaily = true;
-                            bool isBeta = false;
+                            bool isAdditional = false;
                             string name = installerName.Substring(0, installerName.IndexOf('-'));
                             int subNumberLength = installerName.LastIndexOf('.') - installerName.IndexOf('-') - 1;
                             string versionString = installerName.Substring(installerName.IndexOf('-') + 1, subNumberLength);
@@ -960,11 +955,11 @@ namespace DownloadCenter.Model
                             {
                                 IsEXE = true;
                             }
-                            if (InstalledVerison != null)
+                            if (InstalledVersion != null)
                             {
-                                installerProductVersionString = InstalledVerison;
+                                installerProductVersionString = InstalledVersion;
                             }
-                            Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, isBeta);
+                            Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, isAdditional);
                             DailyInstaller = installer;
 
                         }
@@ -988,7 +983,7 @@ namespace DownloadCenter.Model
                         {
 
                             bool isDaily = true;
-                            bool isBeta = false;
+                            bool isAdditional = false;
                             string fullFileName = filePath.Substring(filePath.LastIndexOf("\\") + 1, filePath.Length - filePath.LastIndexOf("\\") - 1);
 
                             string versionNumber = fullFileName.Substring(fullFileName.IndexOf('-') + 1, fullFileName.LastIndexOf('.') - fullFileName.IndexOf('-') - 1);
@@ -997,14 +992,14 @@ namespace DownloadCenter.Model
 
                             string installerProductVersionString = "";
 
-                            string extension = fullFileName.Substring(fullFileName.ToString().LastIndexOf('.'), 4);
+                            string extension = fullFileName.Substring(fullFileName.LastIndexOf('.'), 4);
 
-                            if (InstalledVerison != null)
+                            if (InstalledVersion != null)
                             {
-                                installerProductVersionString = InstalledVerison;
+                                installerProductVersionString = InstalledVersion;
                             }
 
-                            Installers installer = new Installers(productName, versionNumber, installerProductVersionString, "", filePath, fullFileName, extension, isDaily, isBeta);
+                            Installers installer = new Installers(productName, versionNumber, installerProductVersionString, "", filePath, fullFileName, extension, isDaily, isAdditional);
                             DailyInstaller = installer;
 
                         }
@@ -1023,18 +1018,18 @@ namespace DownloadCenter.Model
             if (WebsiteType && Name != "DoorKitSDK")
             {
 
-                List<Tuple<string, string>> DLRcollect = new List<Tuple<string, string>>();
+                List<Tuple<string, string>> listing = new List<Tuple<string, string>>();
                 bool ftpRequestSuccess = false;
 
                 try
                 {
                     string ftp = "ftp://ftp.updates.example//SoftwareUpdates//" + Name + "/Beta/";
-                    DLRcollect = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "/Beta/");
+                    listing = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "/Beta/");
                     ftpRequestSuccess = true;
                 }
                 catch (Exception ftpException)
                 {
-                    Console.WriteLog(ftpException.Message.ToString());
+                    Console.WriteLog(ftpException.Message);
                 }
 
 
@@ -1043,19 +1038,19 @@ namespace DownloadCenter.Model
                 {
                     try
                     {
-                        if (DLRcollect.Count <= 0)
+                        if (listing.Count <= 0)
                         {
                             return;
                         }
-                        int index = SortDaily(DLRcollect);
-                        Tuple<string, string> threeple = DLRcollect[index];
-                        string installerName = threeple.Item1;
-                        string directoryURL = threeple.Item2;
+                        int index = SortDaily(listing);
+                        Tuple<string, string> entry = listing[index];
+                        string installerName = entry.Item1;
+                        string directoryURL = entry.Item2;
                         if (installerName.Contains(Updater.ezInstallerExtension) || installerName.Contains(".zip") || installerName.Contains(".ezi"))
                         {
                             bool isDaily = false;
                             bool isBeta = true;
-                            bool subtractor = false;
+                            bool isAdditional = false;
                             string name = installerName.Substring(0, installerName.IndexOf('-'));
                             int subNumberLength = installerName.LastIndexOf('.') - installerName.IndexOf('-') - 1;
                             string versionString = installerName.Substring(installerName.IndexOf('-') + 1, subNumberLength);
@@ -1070,11 +1065,11 @@ namespace DownloadCenter.Model
                             {
                                 IsEXE = true;
                             }
-                            if (InstalledVerison != null)
+                            if (InstalledVersion != null)
                             {
-                                installerProductVersionString = InstalledVerison;
+                                installerProductVersionString = InstalledVersion;
                             }
-                            Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, subtractor, isBeta);
+                            Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, isAdditional, isBeta);
                             BetaInstaller = installer;
 
                         }
@@ -1099,7 +1094,7 @@ namespace DownloadCenter.Model
 
                             bool isDaily = false;
                             bool isBeta = true;
-                            bool subtractor = false;
+                            bool isAdditional = false;
                             string fullFileName = filePath.Substring(filePath.LastIndexOf("\\") + 1, filePath.Length - filePath.LastIndexOf("\\") - 1);
 
                             string versionNumber = fullFileName.Substring(fullFileName.IndexOf('-') + 1, fullFileName.LastIndexOf('.') - fullFileName.IndexOf('-') - 1);
@@ -1108,14 +1103,14 @@ namespace DownloadCenter.Model
 
                             string installerProductVersionString = "";
 
-                            string extension = fullFileName.Substring(fullFileName.ToString().LastIndexOf('.'), 4);
+                            string extension = fullFileName.Substring(fullFileName.LastIndexOf('.'), 4);
 
-                            if (InstalledVerison != null)
+                            if (InstalledVersion != null)
                             {
-                                installerProductVersionString = InstalledVerison;
+                                installerProductVersionString = InstalledVersion;
                             }
 
-                            Installers installer = new Installers(productName, versionNumber, installerProductVersionString, "", filePath, fullFileName, extension, isDaily, subtractor, isBeta);
+                            Installers installer = new Installers(productName, versionNumber, installerProductVersionString, "", filePath, fullFileName, extension, isDaily, isAdditional, isBeta);
                             BetaInstaller = installer;
 
                         }
@@ -1132,34 +1127,34 @@ namespace DownloadCenter.Model
         {
             if (WebsiteType && Name != "DoorKitSDK")
             {
-                List<Tuple<string, string>> DLRcollect = new List<Tuple<string, string>>();
+                List<Tuple<string, string>> listing = new List<Tuple<string, string>>();
                 bool ftpRequestSuccess = false;
 
                 try
                 {
                     string ftp = "ftp://ftp.updates.example//SoftwareUpdates//" + Name + "/Image/";
-                    DLRcollect = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "/Image/");
+                    listing = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "/Image/");
                     ftpRequestSuccess = true;
                 }
                 catch (Exception ftpException)
                 {
-                    Console.WriteLog(ftpException.Message.ToString());
+                    Console.WriteLog(ftpException.Message);
                 }
 
                 if (ftpRequestSuccess)
                 {
                     try
                     {
-                        if (DLRcollect.Count <= 0)
+                        if (listing.Count <= 0)
                         {
                             return;
                         }
                         List<Tuple<string, DateTime>> imageData = new List<Tuple<string, DateTime>>();
 
-                        foreach (var threeple in DLRcollect)
+                        foreach (var entry in listing)
                         {
-                            string imageName = threeple.Item1;
-                            string directoryURL = threeple.Item2;
+                            string imageName = entry.Item1;
+                            string directoryURL = entry.Item2;
 
                             FtpWebRequest request = (FtpWebRequest)WebRequest.Create("ftp://ftp.updates.example//SoftwareUpdates//" + Name + "/Image/" + imageName);
                             request.Credentials = new NetworkCredential("buildserver@updates.example", "<FTP_PASSWORD>");
@@ -1234,13 +1229,13 @@ namespace DownloadCenter.Model
                             continue;
                         }
                         bool isDaily = true;
-                        bool isUpdated = false;
+                        bool isAdditional = false;
                         bool isBeta = false;
                         string fileName = file.Name;
                         string versionNumber = fileName.Substring(fileName.IndexOf("-") + 1, (fileName.LastIndexOf('.') - fileName.IndexOf("-") - 1));
                         string productName = fileName.Substring(0, fileName.IndexOf('-'));
                         string installerProductVersionString = "";
-                        string extension = fileName.Substring(fileName.ToString().LastIndexOf('.'), 4);
+                        string extension = fileName.Substring(fileName.LastIndexOf('.'), 4);
                         string fullURL = "";
 
 
@@ -1260,15 +1255,15 @@ namespace DownloadCenter.Model
                             isBeta = true;
                         }
 
-                        if (InstalledVerison != null)
+                        if (InstalledVersion != null)
                         {
 
-                            installerProductVersionString = InstalledVerison;
+                            installerProductVersionString = InstalledVersion;
 
                         }
 
 
-                        Installers installer = new Installers(productName, versionNumber, installerProductVersionString, fullURL, "", fileName, extension, isDaily, isUpdated, isBeta);
+                        Installers installer = new Installers(productName, versionNumber, installerProductVersionString, fullURL, "", fileName, extension, isDaily, isAdditional, isBeta);
                         if (installer.InstallerBld != 0)
                         {
                             localInstallers.Add(installer);
@@ -1375,13 +1370,13 @@ namespace DownloadCenter.Model
             if (WebsiteType)
             {
 
-                List<Tuple<string, string>> DLRcollect = new List<Tuple<string, string>>();
+                List<Tuple<string, string>> listing = new List<Tuple<string, string>>();
                 bool ftpRequestSuccess = false;
 
                 try
                 {
                     string ftp = "ftp://ftp.updates.example//SoftwareUpdates//" + Name + "//" + folderName + "//";
-                    DLRcollect = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "//" + folderName + "//");
+                    listing = FTPParse.ParseTable(ftp, WebsiteProductDirectoryURL + "//" + folderName + "//");
                     ftpRequestSuccess = true;
                 }
                 catch (Exception ftpException)
@@ -1395,14 +1390,14 @@ namespace DownloadCenter.Model
                 {
                     try
                     {
-                        foreach (Tuple<string, string> threeple in DLRcollect)
+                        foreach (Tuple<string, string> entry in listing)
                         {
-                            string installerName = threeple.Item1;
-                            string directoryURL = threeple.Item2;
+                            string installerName = entry.Item1;
+                            string directoryURL = entry.Item2;
                             if (installerName.Contains(Updater.ezInstallerExtension) || installerName.Contains(".zip") || installerName.Contains(".ezi"))
                             {
                                 bool isDaily = false;
-                                bool isBeta = true;
+                                bool isAdditional = true;
                                 string name = installerName.Substring(0, installerName.LastIndexOf("_"));
                                 int subNumberLength = installerName.LastIndexOf('.') - installerName.IndexOf('-') - 1;
                                 string versionString = installerName.Substring(installerName.IndexOf('-') + 1, subNumberLength);
@@ -1417,11 +1412,11 @@ namespace DownloadCenter.Model
                                 {
                                     IsEXE = true;
                                 }
-                                if (InstalledVerison != null)
+                                if (InstalledVersion != null)
                                 {
-                                    installerProductVersionString = InstalledVerison;
+                                    installerProductVersionString = InstalledVersion;
                                 }
-                                Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, isBeta);
+                                Installers installer = new Installers(name, versionString, installerProductVersionString, directoryURL, "", fullURL, extension, isDaily, isAdditional);
                                 AdditionalInstallers.Add(installer);
                             }
                         }
@@ -1513,7 +1508,6 @@ namespace DownloadCenter.Model
             {
                 try
                 {
-                    string currenttpath = DefaultInstalledpath;
                     try
                     {
                         List<Process> processesList = Process.GetProcessesByName(Name).ToList();
@@ -1639,7 +1633,7 @@ namespace DownloadCenter.Model
             }
             catch (Exception ex)
             {
-                Console.WriteLog(ex.Message.ToString());
+                Console.WriteLog(ex.Message);
             }
         }
         /// <summary>
@@ -1654,7 +1648,7 @@ namespace DownloadCenter.Model
                 string pdmCont = "";
                 char[] newInfo;
                 List<string> collected = new List<string>();
-                List<string> dictinctCollected = new List<string>();
+                List<string> distinctCollected = new List<string>();
 
                 if (File.Exists(BaseProductPath + "\\" + Name + ".txt"))
                 {
@@ -1664,16 +1658,16 @@ namespace DownloadCenter.Model
 
                         collected.Add(line);
                     }
-                    dictinctCollected = collected.Distinct().ToList();
+                    distinctCollected = collected.Distinct().ToList();
                     TextWriter tw = new StreamWriter(BaseProductPath + "\\" + Name + "Temp.txt");
-                    if (dictinctCollected.Contains(DefaultInstalledpath))
+                    if (distinctCollected.Contains(DefaultInstalledpath))
                     {
-                        dictinctCollected.Remove(DefaultInstalledpath);
+                        distinctCollected.Remove(DefaultInstalledpath);
                     }
 
                     if (IsInstalled) { tw.WriteLine(DefaultInstalledpath); }
 
-                    foreach (string line in dictinctCollected)
+                    foreach (string line in distinctCollected)
                     {
 
                         tw.WriteLine(line);
@@ -1685,8 +1679,6 @@ namespace DownloadCenter.Model
 
                 pdmCont = "[Install Path]";
                 newInfo = pdmCont.ToCharArray();
-                string body = "PATH=";
-                char[] oldInfo = body.ToCharArray();
                 byte[] t = Encoding.ASCII.GetBytes(Environment.NewLine);
 
                 if (File.Exists(BaseCalvoMexPath + Name + "\\" + Name + ".ini"))
@@ -1724,7 +1716,7 @@ namespace DownloadCenter.Model
                 string pdmCont = "";
                 char[] newInfo;
                 List<string> collected = new List<string>();
-                List<string> dictinctCollected = new List<string>();
+                List<string> distinctCollected = new List<string>();
 
 
                 // Without a path list there is nothing to reorder; the .ini is still reset below.
@@ -1735,12 +1727,12 @@ namespace DownloadCenter.Model
 
                         collected.Add(line);
                     }
-                    dictinctCollected = collected.Distinct().ToList();
+                    distinctCollected = collected.Distinct().ToList();
                     TextWriter tw = new StreamWriter(BaseProductPath + "\\" + Name + "Temp.txt");
 
                     tw.WriteLine(DefaultInstalledpath);
 
-                    foreach (string line in dictinctCollected)
+                    foreach (string line in distinctCollected)
                     {
 
                         tw.WriteLine(line);
@@ -1753,8 +1745,6 @@ namespace DownloadCenter.Model
 
                 pdmCont = "[Install Path]";
                 newInfo = pdmCont.ToCharArray();
-                string body = "PATH=";
-                char[] oldInfo = body.ToCharArray();
                 byte[] t = Encoding.ASCII.GetBytes(Environment.NewLine);
 
                 if (File.Exists(BaseCalvoMexPath + Name + "\\" + Name + ".ini"))
@@ -1998,7 +1988,7 @@ namespace DownloadCenter.Model
 
 
                 // Create a new DirectoryInfo instance from the specified directory path
-                DirectoryInfo directoryInfo = new DirectoryInfo(Path.Combine(installPath));
+                DirectoryInfo directoryInfo = new DirectoryInfo(installPath);
 
                 // Get the current access control list (ACL) for the directory
                 DirectorySecurity directorySecurity = directoryInfo.GetAccessControl();
@@ -2050,13 +2040,12 @@ namespace DownloadCenter.Model
                 {
                     foreach (string filePath in filePaths)
                     {
-                        var fileResFilePath = filePath.ToString();
-                        string fileResFileName = Path.GetFileNameWithoutExtension(fileResFilePath);
+                        string fileResFileName = Path.GetFileNameWithoutExtension(filePath);
 
-                        RestorePoints restorePoint = new RestorePoints(fileResFilePath, fileResFileName);
+                        RestorePoints restorePoint = new RestorePoints(filePath, fileResFileName);
                         tempList.Add(restorePoint);
                     }
-                    RestorePointsList = (tempList).Distinct().ToList();
+                    RestorePointsList = tempList.Distinct().ToList();
                     RestorePointsList.Sort((x, y) => DateTime.Compare(y.DateCreated.Date, x.DateCreated.Date));
                 }
 
@@ -2274,11 +2263,11 @@ namespace DownloadCenter.Model
                         }
                     }
                 }
-                foreach (InstallPaths checkthis in localInstallPathList)
+                foreach (InstallPaths foundPath in localInstallPathList)
                 {
-                    if (!InstallPaths.Contains(checkthis))
+                    if (!InstallPaths.Contains(foundPath))
                     {
-                        this.InstallPaths.Add(checkthis);
+                        this.InstallPaths.Add(foundPath);
                     }
                 }
             }

@@ -17,7 +17,7 @@ namespace DownloadCenter.ViewModel
             // containing "Pod", plus SealScanFirmware, shows the redirect text instead of a
             // version.
             if (versionInfo.Name != "MyPod" && (versionInfo.Name.Contains("Pod") || versionInfo.Name == "SealScanFirmware")) return "Please see MyPod";
-            return versionInfo.InstalledVerison != null ? versionInfo.InstalledVerison.ToString() : "Not Installed";
+            return versionInfo.InstalledVersion != null ? versionInfo.InstalledVersion.ToString() : "Not Installed";
         }
 
         public object ConvertBack(object value, Type targetType, object parameter,CultureInfo culture)
