@@ -107,7 +107,7 @@ namespace DownloadCenter.Model
         internal static string BuildPath = @"\\BUILDSERVER\Shares\DownloadCenter";
         internal static string WebsiteURL = @"http://downloadcenter.calvomex.com//intdocs//SoftwareUpdates//";
         internal static string FTP_URL = @"ftp://ftp.calvomex.com//SoftwareUpdates//";
-        internal static string StartingAppLocaiton = "";
+        internal static string StartingAppLocation = "";
 
         internal static string BaseCalvoMexPath => Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + @"\CalvoMex";
         internal static string BaseUpdaterPath => Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments) + @"\CalvoMex\DownloadCenter";
@@ -220,7 +220,7 @@ namespace DownloadCenter.Model
             catch (Exception ex)
             {
 
-                Console.WriteLog(ex.Message.ToString());
+                Console.WriteLog(ex.Message);
             }
         }
 
@@ -283,16 +283,16 @@ namespace DownloadCenter.Model
                     foreach (string s in folder)
                     {
                         string filename = s.Substring(s.LastIndexOf('\\') + 1).Trim();
-                        Products fnProduct = ProductsList.Where(x => x.Name == filename).FirstOrDefault();
-                        if (fnProduct != null)
+                        Products existingProduct = ProductsList.Where(x => x.Name == filename).FirstOrDefault();
+                        if (existingProduct != null)
                         {
-                            fnProduct.BuildDirectoryPath = (BuildPath + "\\" + filename);
-                            fnProduct.UpdateInstallers();//get build server path
+                            existingProduct.BuildDirectoryPath = (BuildPath + "\\" + filename);
+                            existingProduct.UpdateInstallers();//get build server path
 
                         }
                         else
                         {
-                            Products temp = new Products(filename, "", s.ToString());//ones with blank url is not from websites. and these directories need to be accessed with Directory.
+                            Products temp = new Products(filename, "", s);//ones with blank url is not from websites. and these directories need to be accessed with Directory.
                             ProductsList.Add(temp);
                         }
                     }
@@ -438,7 +438,7 @@ namespace DownloadCenter.Model
                         Console.WriteLine("STOPPED3");
                         break;
                     }
-                    List<string> Files = FindFileForDiscover(d.Name.ToString(), FilesList, ct);
+                    List<string> Files = FindFileForDiscover(d.Name, FilesList, ct);
                     foundfilepaths.AddRange(Files);
                 }
                 if (ct.IsCancellationRequested)
@@ -452,7 +452,6 @@ namespace DownloadCenter.Model
                 foreach (string s in FilesList)
                 {
                     HashSet<string> productFilePathsHashset = new HashSet<string>();
-                    List<string> productFilePathsList = new List<string>();
                     foreach (string path in foundfilepaths)
                     {
                         if (path.Contains(s))
@@ -474,18 +473,16 @@ namespace DownloadCenter.Model
                 foreach(KeyValuePair<string,HashSet<string>> entry in pathsForFile)
                 {
                     string fileName = entry.Key;
-                    HashSet<string> path = entry.Value;
-                    List<string> paths = new List<string>();
-                    paths = Enumerable.ToList(path);
+                    List<string> paths = entry.Value.ToList();
 
-                    string productDesktopPath = BaseUpdaterPath;
+                    string productTxtPath = BaseUpdaterPath;
 
                     string folderName = fileName.Substring(0, fileName.Length - 4);
-                    productDesktopPath = productDesktopPath + "\\" + folderName + "\\" + folderName + ".txt";
+                    productTxtPath = productTxtPath + "\\" + folderName + "\\" + folderName + ".txt";
 
                     Directory.CreateDirectory(BaseUpdaterPath + "\\" + folderName + "\\Downloads");
 
-                    WriteFoundPaths fp = new WriteFoundPaths(fileName, productDesktopPath, paths);
+                    WriteFoundPaths fp = new WriteFoundPaths(fileName, productTxtPath, paths);
                     writtenPaths.Add(fp);
                 }
 
