@@ -21,15 +21,15 @@ namespace DownloadCenter.Model
         {
             //The URL of the SharePoint Site to Upload to
 
-            private static string SharepointFTPPath = @"https://company.sharepoint.example/sites/DownLoadCenter/";
+            private static string SharepointSiteUrl = @"https://company.sharepoint.example/sites/DownLoadCenter/";
 
             public static void UploadFileToSharepoint(string ProductName, RestorePoints pointToUpload)
             {
-                using (ClientContext context = new ClientContext(SharepointFTPPath))
+                using (ClientContext context = new ClientContext(SharepointSiteUrl))
                 {
                     string myPassword = "<password>";
                     SecureString secImportantPassword = new SecureString();
-                    foreach (char c in myPassword.ToCharArray())
+                    foreach (char c in myPassword)
                         secImportantPassword.AppendChar(c);
                     context.Credentials = new SharePointOnlineCredentials("sender@company.example", secImportantPassword);
                     // Built as UploadFileToSharePointWithFeedBack and DeleteData build it, so
@@ -55,10 +55,10 @@ namespace DownloadCenter.Model
             /// </summary>
             public static Microsoft.SharePoint.Client.File UploadFileToSharePointWithFeedBack(RestorePoints pointToUpload,BackgroundWorker  bw)
             {
-                ClientContext context = new ClientContext(SharepointFTPPath);
+                ClientContext context = new ClientContext(SharepointSiteUrl);
                 string myPassword = "<password>";
                 SecureString secImportantPassword = new SecureString();
-                foreach (char c in myPassword.ToCharArray())
+                foreach (char c in myPassword)
                     secImportantPassword.AppendChar(c);
                 context.Credentials = new SharePointOnlineCredentials("dlc@company.example", secImportantPassword);
 
@@ -143,16 +143,16 @@ namespace DownloadCenter.Model
 
                                 // For example, a 9 MB file reports 33.33 after the first 3 MB
                                 // chunk.
-                                double prog = ((Convert.ToDouble(totalBytesRead) / Convert.ToDouble(fileSize)) * 100);
+                                double progress = ((Convert.ToDouble(totalBytesRead) / Convert.ToDouble(fileSize)) * 100);
 
 
                                 // Progress is raised before the chunk is sent, so 100 is reported
                                 // before FinishUpload runs.
-                                OnUpdateUpload(null, new UploadingUpdateEventArgs(Math.Round(prog,2), totalBytesRead, fileSize));
+                                OnUpdateUpload(null, new UploadingUpdateEventArgs(Math.Round(progress,2), totalBytesRead, fileSize));
 
                                 // The trimmed copy keeps stale bytes of the previous chunk from
                                 // being sent past the end of the file.
-                                if (totalBytesRead == (long)fileSize)
+                                if (totalBytesRead == fileSize)
                                 {
                                     last = true;
                                     // Copy to a new buffer that has the correct size
@@ -237,10 +237,10 @@ namespace DownloadCenter.Model
 
                  try
                  {  
-                    ClientContext context = new ClientContext(SharepointFTPPath);
+                    ClientContext context = new ClientContext(SharepointSiteUrl);
                     string myPassword = "<password>";
                     SecureString secImportantPassword = new SecureString();
-                        foreach (char c in myPassword.ToCharArray())
+                        foreach (char c in myPassword)
                         secImportantPassword.AppendChar(c);
                         context.Credentials = new SharePointOnlineCredentials("dlc@company.example", secImportantPassword);
 
