@@ -296,13 +296,13 @@ namespace DownloadCenter
         {
             // If the user is on the soft page and not a release page Just use the buttons that are on the releas page
 
-            if (lblProductSelection.Visibility.ToString() == "Visible")
+            if (lblProductSelection.Visibility == Visibility.Visible)
             {
                 lblProductSelection.Visibility = Visibility.Hidden;
                 gridSoftware.Visibility = Visibility.Hidden;
                 gridBackToDeviceButton.Visibility = Visibility.Hidden;
             }
-            if ((lblUpdateSelection.Visibility.ToString() == "Visible") || lblStartedSoftware.Visibility.ToString() == "Visible")
+            if (lblUpdateSelection.Visibility == Visibility.Visible || lblStartedSoftware.Visibility == Visibility.Visible)
             {
                 lblUpdateSelection.Visibility = Visibility.Hidden;
                 lblStartedSoftware.Visibility = Visibility.Hidden;
@@ -623,14 +623,14 @@ namespace DownloadCenter
             string restoreTxtDefault = this.txtRestoreInstallDescription.Text;
 
             //Set a Flag to see if any of the Error codes actually hit. This prevents thr UI landing on the restore/upload screens.
-            bool flag = true;
+            bool nameIsValid = true;
 
             //If the name is empty/null
             if (String.IsNullOrEmpty(restoreTxtDefault))
             {
                 DevExpress.Xpf.Core.DXMessageBox.Show("File name must not be empty.");
                 this.txtRestoreInstallDescription.Focus();
-                flag = false;
+                nameIsValid = false;
             }
 
             //If the user used any of the ILLEGALS
@@ -638,7 +638,7 @@ namespace DownloadCenter
             {
                 DevExpress.Xpf.Core.DXMessageBox.Show("Name cannot include any special characters (\\/:*?<>|).");
                 this.txtRestoreInstallDescription.Focus();
-                flag = false;
+                nameIsValid = false;
             }
 
             //If the user picks the same name of an existing file.
@@ -650,7 +650,7 @@ namespace DownloadCenter
                 {
                     DevExpress.Xpf.Core.DXMessageBox.Show("File name already exists.");
                     this.txtRestoreInstallDescription.Focus();
-                    flag = false;
+                    nameIsValid = false;
                 }
             }
 
@@ -658,7 +658,7 @@ namespace DownloadCenter
             // typed again.
             this.txtRestoreInstallDescription.Text = "";
 
-            if (flag == true)
+            if (nameIsValid)
             {
                 pnlInstallCreateRestore.Visibility = Visibility.Hidden;
                 pnlProgressLocal.Visibility = Visibility.Visible;
@@ -777,40 +777,40 @@ namespace DownloadCenter
         //Import an installer - run the file tate page. 
         private void btnImportInstaller_Click(object sender, RoutedEventArgs e)
         {
-            var ofd1 = new System.Windows.Forms.OpenFileDialog();
+            var ofd = new System.Windows.Forms.OpenFileDialog();
 
             if (this.TheViewModel.SelectedProduct.Name != "MyPod")
             {
                 if (this.TheViewModel.SelectedProduct.Name.Contains("Pod") || this.TheViewModel.SelectedProduct.Name == "SealScanFirmware")
                 {
-                    ofd1.Title = "Select Firmware To Import";
-                    ofd1.DefaultExt = ".ezi";
-                    ofd1.Filter = "Firmware Images (.ezi)|*.ezi";
+                    ofd.Title = "Select Firmware To Import";
+                    ofd.DefaultExt = ".ezi";
+                    ofd.Filter = "Firmware Images (.ezi)|*.ezi";
                 }
                 else
                 {
-                    ofd1.Title = "Select Installer To Import";
-                    ofd1.DefaultExt = ".exe";
-                    ofd1.Filter = "EXE Files (.exe)|*.exe";
+                    ofd.Title = "Select Installer To Import";
+                    ofd.DefaultExt = ".exe";
+                    ofd.Filter = "EXE Files (.exe)|*.exe";
                 }
             }
             else
             {
-                ofd1.Title = "Select Installer To Import";
-                ofd1.DefaultExt = ".exe";
-                ofd1.Filter = "EXE Files (.exe)|*.exe";
+                ofd.Title = "Select Installer To Import";
+                ofd.DefaultExt = ".exe";
+                ofd.Filter = "EXE Files (.exe)|*.exe";
             }
 
 
-            if (ofd1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                string tempPath = ofd1.FileName;
+                string tempPath = ofd.FileName;
                 // This keeps the text after the last backslash. For example, "C:\x\EZSlam_1.2.exe"
                 // gives "EZSlam_1.2.exe". With no backslash, LastIndexOf returns -1 and the whole
                 // path is kept.
                 string exeName = tempPath.Substring(tempPath.LastIndexOf("\\") + 1, tempPath.Length - tempPath.LastIndexOf("\\") - 1);
 
-                var fileName = Path.GetFileNameWithoutExtension(ofd1.FileName);
+                var fileName = Path.GetFileNameWithoutExtension(ofd.FileName);
 
                 // The import is accepted if either name contains the other, case-sensitively. For
                 // example, product "EZSlam" accepts "EZSlam_1.2" and also "EZSlamX", while
@@ -902,19 +902,19 @@ namespace DownloadCenter
 
         private void btnImportRestore_Click(object sender, RoutedEventArgs e)
         {
-            var ofd1 = new System.Windows.Forms.OpenFileDialog();
-            ofd1.Title = "Select Restore Point to Import";
-            ofd1.DefaultExt = ".zip";
-            ofd1.Filter = "ZIP Folders (.ZIP)|*.zip";
+            var ofd = new System.Windows.Forms.OpenFileDialog();
+            ofd.Title = "Select Restore Point to Import";
+            ofd.DefaultExt = ".zip";
+            ofd.Filter = "ZIP Folders (.ZIP)|*.zip";
 
-            if (ofd1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                string tempPath = ofd1.FileName;
+                string tempPath = ofd.FileName;
                 // Same last-backslash split as the installer import. The restore point is then
                 // selected by the file name without ".zip".
                 string selectedRestorePointName = tempPath.Substring(tempPath.LastIndexOf("\\") + 1, tempPath.Length - tempPath.LastIndexOf("\\") - 1);
                 TheViewModel.ImportRestorePoint(selectedRestorePointName, tempPath);
-                TheViewModel.SetSelectedRestorePoint(Path.GetFileNameWithoutExtension(ofd1.FileName));
+                TheViewModel.SetSelectedRestorePoint(Path.GetFileNameWithoutExtension(ofd.FileName));
             }
         }
 
