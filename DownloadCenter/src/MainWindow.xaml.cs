@@ -130,7 +130,7 @@ namespace DownloadCenter
                 // A product matches when its name contains the caller's name, ignoring case. For
                 // example, "ezslam" matches both "EZSlam" and "EZSlamX". Each match selects the
                 // product by its own name, p.Name.
-                foreach (Products p in TheViewModel.ProductsAvalable)
+                foreach (Products p in TheViewModel.ProductsAvailable)
                 {
                     if (p.Name.ToLower().Contains(CallingProduct))
                     {
@@ -153,7 +153,7 @@ namespace DownloadCenter
                     // therefore does not come back on the next start, even if this download fails.
                     Properties.Settings.Default.DLHasUpdate = false;
                     Properties.Settings.Default.Save();
-                    foreach (Products p in TheViewModel.ProductsAvalable)
+                    foreach (Products p in TheViewModel.ProductsAvailable)
                     {
                         // Matches any product whose lowercased name contains "downloadcenter". The
                         // product is then selected by its exact "DownloadCenter" spelling, and its
@@ -673,7 +673,7 @@ namespace DownloadCenter
                 Task.Run(() =>
                 {
                     this.TheViewModel.CheckRestoreSize();
-                    this.TheViewModel.CreateDefaultResorePoint(restoreTxtDefault);
+                    this.TheViewModel.CreateDefaultRestorePoint(restoreTxtDefault);
                     TheViewModel.Install();
                 }).ContinueWith(_ =>
                 {
@@ -976,7 +976,7 @@ namespace DownloadCenter
                     this.pnlRestoreBtns.Visibility = Visibility.Hidden;
                     // This runs on the UI thread. The progress panel and disabled buttons shown
                     // above stay that way until the view model resets them.
-                    TheViewModel.CreateDefaultResorePoint(restoreTxtDefault);
+                    TheViewModel.CreateDefaultRestorePoint(restoreTxtDefault);
                 }
                 txtRestoreDescriptionDefault.Text = "";
             }

@@ -948,7 +948,7 @@ namespace DownloadCenter.Model
         {
             if (this.Version == null)
             {
-                return this.Name.ToString();
+                return this.Name;
             }
             else
             {

@@ -342,7 +342,7 @@ namespace DownloadCenter.Model
             }
         }
 
-        public bool IsSuccessfullUninstall { get; set; }
+        public bool IsSuccessfulUninstall { get; set; }
 
         public bool IsCurrentlyRunning { get; set; }
 
@@ -1571,7 +1571,7 @@ namespace DownloadCenter.Model
                         if (!Directory.Exists(backpath))
                         {
 
-                            IsSuccessfullUninstall = true;
+                            IsSuccessfulUninstall = true;
                             IsInstalled = false;
                             DefaultInstalledpath = "Not Installed";
                         }
@@ -1580,13 +1580,13 @@ namespace DownloadCenter.Model
                             if (!File.Exists(backpath + "\\unins000.exe"))
                             {
 
-                                IsSuccessfullUninstall = true;
+                                IsSuccessfulUninstall = true;
                                 IsInstalled = false;
                                 DefaultInstalledpath = "Not Installed";
                             }
                             else
                             {
-                                IsSuccessfullUninstall = false;
+                                IsSuccessfulUninstall = false;
                                 IsInstalled = true;
                             }
 
@@ -1594,7 +1594,7 @@ namespace DownloadCenter.Model
                     }
                     else
                     {
-                        IsSuccessfullUninstall = false;
+                        IsSuccessfulUninstall = false;
                     }
                 }
                 catch (Exception ex)

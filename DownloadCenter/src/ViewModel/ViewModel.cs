@@ -159,7 +159,7 @@ namespace DownloadCenter.ViewModel
 
         public string RestoreTxt { get; set; }
 
-        public long RecievedSize { get; set; }
+        public long ReceivedSize { get; set; }
 
         public long TotalDownloadSize { get; set; }
 
@@ -646,7 +646,7 @@ namespace DownloadCenter.ViewModel
                 {
                     // The bitness is taken from the installer name. A name containing "32" is
                     // checked first, so a name containing both "32" and "64" counts as 32-bit.
-                    if (SelectedInstaller.Name.ToString().Contains("32"))
+                    if (SelectedInstaller.Name.Contains("32"))
                     {
                         if (SelectedProduct.Has32MathWorksDownloaded)
                         {
@@ -654,7 +654,7 @@ namespace DownloadCenter.ViewModel
                         }
                         else { return false; }
                     }
-                    else if (SelectedInstaller.Name.ToString().Contains("64"))
+                    else if (SelectedInstaller.Name.Contains("64"))
                     {
                         if (SelectedProduct.Has64MathWorksDownloaded)
                         {
@@ -677,7 +677,7 @@ namespace DownloadCenter.ViewModel
             {
                 if (SelectedProduct != null && SelectedInstaller != null)
                 {
-                    if (SelectedInstaller.Name.ToString().Contains("32"))
+                    if (SelectedInstaller.Name.Contains("32"))
                     {
                         if (SelectedProduct.Has32MathWorksSlam2Downloaded)
                         {
@@ -928,7 +928,7 @@ namespace DownloadCenter.ViewModel
         /// <summary>
         /// Gets and sets the products availible
         /// </summary>
-        public List<Products> ProductsAvalable
+        public List<Products> ProductsAvailable
         {
             get
             {
@@ -937,7 +937,7 @@ namespace DownloadCenter.ViewModel
             set
             {
                 Updater.ProductsList = value;
-                OnPropertyChanged("ProductsAvalable");
+                OnPropertyChanged("ProductsAvailable");
             }
         }
         /// <summary>
@@ -1295,7 +1295,7 @@ namespace DownloadCenter.ViewModel
         /// <param name="path"></param>
         public void setStartingProd(string name, string path)
         {
-            foreach (Products p in ProductsAvalable)
+            foreach (Products p in ProductsAvailable)
             {
                 // The prefix is added before lowercasing, so a caller must pass this name with
                 // exactly this casing for it to match.
@@ -1329,7 +1329,7 @@ namespace DownloadCenter.ViewModel
 
             if (Name == "EZMatixSoft") { Name = "EZMatix"; }
 
-            Products p = ProductsAvalable.FirstOrDefault(x => x.Name.ToLower() == Name.ToLower());
+            Products p = ProductsAvailable.FirstOrDefault(x => x.Name.ToLower() == Name.ToLower());
 
             if (p == null)
             {
@@ -1359,7 +1359,7 @@ namespace DownloadCenter.ViewModel
             DeviceTest device = new DeviceTest(Name);
             SelectedDeviceTest = device;
 
-            DeviceUsesSoftwareCheck softwaresUsed = new DeviceUsesSoftwareCheck(ProductsAvalable, SelectedDeviceTest);
+            DeviceUsesSoftwareCheck softwaresUsed = new DeviceUsesSoftwareCheck(ProductsAvailable, SelectedDeviceTest);
 
             ProductSoftwareCheck(softwaresUsed);
 
@@ -1531,7 +1531,7 @@ namespace DownloadCenter.ViewModel
             {
                 Class.Console.WriteLog("Uninstalling ", SelectedInstaller.Name);
                 SelectedProduct.Uninstall();
-                if (!SelectedProduct.IsSuccessfullUninstall || SelectedProduct.IsCurrentlyRunning)
+                if (!SelectedProduct.IsSuccessfulUninstall || SelectedProduct.IsCurrentlyRunning)
                 {
                     if (SelectedProduct.IsCurrentlyRunning) { DXMessageBox.Show("Please close the software before trying to uninstall it"); }
 
@@ -1791,7 +1791,7 @@ namespace DownloadCenter.ViewModel
         /// Creates a default restore point
         /// </summary>
         /// <param name="restoreTxt"></param>
-        public void CreateDefaultResorePoint(string restoreTxt)
+        public void CreateDefaultRestorePoint(string restoreTxt)
         {
             RestoreTxt = restoreTxt;
             if (bw == null || !bw.IsBusy)
@@ -2096,7 +2096,7 @@ namespace DownloadCenter.ViewModel
             {
                 DownloadProgressValue = e.ProgressPercentage;
 
-                RecievedSize = e.BytesReceived;
+                ReceivedSize = e.BytesReceived;
 
                 TotalDownloadSize = e.TotalBytesToReceive;
 
@@ -2108,14 +2108,14 @@ namespace DownloadCenter.ViewModel
                     // total time is elapsed * total / received, minus elapsed. Example: 30 s
                     // elapsed, 25 of 100 MB received gives 30 * 100 / 25 - 30 = 90 s remaining.
                     // The guard above keeps the division away from zero bytes received.
-                    var remainingTime = TimeSpan.FromSeconds((double)(timeSpan * e.TotalBytesToReceive / e.BytesReceived - timeSpan));
+                    var remainingTime = TimeSpan.FromSeconds(timeSpan * e.TotalBytesToReceive / e.BytesReceived - timeSpan);
 
 
                     // Whole minutes include the hours, so 3700 s shows as 61 minutes, 40 seconds.
-                    TimeRemaining = (string.Format("Time Remaining: {0} Minutes, {1} Seconds", (int)remainingTime.TotalMinutes, remainingTime.Seconds));
+                    TimeRemaining = string.Format("Time Remaining: {0} Minutes, {1} Seconds", (int)remainingTime.TotalMinutes, remainingTime.Seconds);
                 }
 
-                OnPropertyChanged("RecievedSize");
+                OnPropertyChanged("ReceivedSize");
                 OnPropertyChanged("TotalDownloadSize");
                 OnPropertyChanged("TimeRemaining");
             });
