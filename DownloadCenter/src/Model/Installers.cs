@@ -872,7 +872,7 @@ namespace DownloadCenter.Model
                     }
 
 
-                    return (FtpWebResponse)sizeResponse;
+                    return sizeResponse;
                 });
 
             }

@@ -48,7 +48,6 @@ namespace DownloadCenter.Model
         {
 
             string today = System.DateTime.Today.ToShortDateString();
-            string timeOfDay = System.DateTime.Now.ToShortTimeString();
             string hour = System.DateTime.Now.Hour.ToString("00");
             string min = System.DateTime.Now.Minute.ToString("00");
             // Hour and minute are zero padded, and seconds and milliseconds follow, so two

@@ -33,7 +33,7 @@ namespace DownloadCenter.Model
 
             // Entries are split only on CRLF; a server ending lines with bare LF would return the
             // whole listing as one name.
-            string[] names = streamReader.ReadToEnd().Split(new[] { "\r\n" }, StringSplitOptions.None).ToList().ToArray();
+            string[] names = streamReader.ReadToEnd().Split(new[] { "\r\n" }, StringSplitOptions.None);
 
 
 
@@ -43,10 +43,9 @@ namespace DownloadCenter.Model
                 // only real downloads are listed.
                 if (name != "." && name != ".." && name != ".htaccess" && name != ".htaccess.ea4bak" && name != "" && name != " ")
                 {
-                    string downloadName = name;
                     string link = ftpURL + name;
 
-                    returnList.Add(new Tuple<string, string>(downloadName, link));
+                    returnList.Add(new Tuple<string, string>(name, link));
     
                 }
             }

@@ -33,9 +33,9 @@ namespace DownloadCenter.Model
         {
             if (File.Exists(TxtPath))
             {
-                List<string> bAllLines = File.ReadAllLines(TxtPath).ToList();
+                List<string> allLines = File.ReadAllLines(TxtPath).ToList();
 
-                foreach(string s in bAllLines)
+                foreach(string s in allLines)
                 {
                     // The caller's list is extended in place with the file's existing lines.
                     InstalledPaths.Add(s);
@@ -43,10 +43,10 @@ namespace DownloadCenter.Model
 
                 // Distinct keeps the first occurrence, so new paths stay ahead of older lines and
                 // repeats are dropped.
-                bAllLines = InstalledPaths.Distinct().ToList();
+                allLines = InstalledPaths.Distinct().ToList();
 
                 File.Delete(TxtPath);
-                File.WriteAllLines(TxtPath, bAllLines);
+                File.WriteAllLines(TxtPath, allLines);
             }
             else
             {

@@ -11,13 +11,13 @@ namespace DownloadCenter.ViewModel
         {
             // A non-Products value throws InvalidCastException here; only null reaches the check
             // below.
-            var versionInfo = (Products)value;
-            if (versionInfo == null) return "Not Installed";
+            var product = (Products)value;
+            if (product == null) return "Not Installed";
             // MyPod itself is excluded first, since its name contains "Pod"; every other name
             // containing "Pod", plus SealScanFirmware, shows the redirect text instead of a
             // version.
-            if (versionInfo.Name != "MyPod" && (versionInfo.Name.Contains("Pod") || versionInfo.Name == "SealScanFirmware")) return "Please see MyPod";
-            return versionInfo.InstalledVersion != null ? versionInfo.InstalledVersion.ToString() : "Not Installed";
+            if (product.Name != "MyPod" && (product.Name.Contains("Pod") || product.Name == "SealScanFirmware")) return "Please see MyPod";
+            return product.InstalledVersion != null ? product.InstalledVersion : "Not Installed";
         }
 
         public object ConvertBack(object value, Type targetType, object parameter,CultureInfo culture)
