@@ -791,8 +791,8 @@ namespace DownloadCenter.Model
             {
 
                 List<Installers> localInstallers = new List<Installers>();
-                DirectoryInfo localEZI = new DirectoryInfo(BaseProductPath + "\\Downloads\\");
-                foreach (var file in localEZI.EnumerateFiles("*.exe").Union(localEZI.EnumerateFiles("*.ezi")).ToArray())
+                DirectoryInfo downloadsDirectory = new DirectoryInfo(BaseProductPath + "\\Downloads\\");
+                foreach (var file in downloadsDirectory.EnumerateFiles("*.exe").Union(downloadsDirectory.EnumerateFiles("*.ezi")).ToArray())
                 {
 
 
@@ -933,7 +933,7 @@ namespace DownloadCenter.Model
                         {
                             return;
                         }
-                        int index = SortDaily(listing);
+                        int index = IndexOfNewest(listing);
                         Tuple<string, string> entry = listing[index];
                         string installerName = entry.Item1;
                         string directoryURL = entry.Item2;
@@ -1042,7 +1042,7 @@ namespace DownloadCenter.Model
                         {
                             return;
                         }
-                        int index = SortDaily(listing);
+                        int index = IndexOfNewest(listing);
                         Tuple<string, string> entry = listing[index];
                         string installerName = entry.Item1;
                         string directoryURL = entry.Item2;
@@ -1219,8 +1219,8 @@ namespace DownloadCenter.Model
 
 
                 List<Installers> localInstallers = new List<Installers>();
-                DirectoryInfo localEZI = new DirectoryInfo(BaseProductPath + "\\Downloads\\");
-                foreach (var file in localEZI.EnumerateFiles("*.exe").Union(localEZI.EnumerateFiles("*.ezi")).ToArray())
+                DirectoryInfo downloadsDirectory = new DirectoryInfo(BaseProductPath + "\\Downloads\\");
+                foreach (var file in downloadsDirectory.EnumerateFiles("*.exe").Union(downloadsDirectory.EnumerateFiles("*.ezi")).ToArray())
                 {
                     if (file.FullName.Contains("." + Updater.ezInstallerExtension) || file.FullName.Contains(".zip") || file.FullName.Contains(".ezi"))
                     {
@@ -1291,20 +1291,20 @@ namespace DownloadCenter.Model
             }
         }
         /// <summary>
-        /// Sorts a daily list using a liner time complexity
+        /// Finds the newest version in a daily or beta listing, in one pass
         /// </summary>
         /// <param name="list">list</param>
-        /// <returns>index number from the provided list</returns>
-        private static int SortDaily(List<Tuple<string, string>> list)
+        /// <returns>index of the newest entry in the provided list</returns>
+        private static int IndexOfNewest(List<Tuple<string, string>> list)
         {
             InstallerVersionNumbers newInstVer = null;
             int index = 0;
             for (int i = 0; i < list.Count; i++)
             {
-                string packetName = list[i].Item1;
-                int packetIndex = packetName.LastIndexOf('-');
-                int extIndex = packetName.LastIndexOf('.');
-                InstallerVersionNumbers checkInstVer = new InstallerVersionNumbers(packetName.Substring(packetIndex + 1, extIndex - packetIndex - 1));
+                string fileName = list[i].Item1;
+                int dashIndex = fileName.LastIndexOf('-');
+                int extIndex = fileName.LastIndexOf('.');
+                InstallerVersionNumbers checkInstVer = new InstallerVersionNumbers(fileName.Substring(dashIndex + 1, extIndex - dashIndex - 1));
                 if (newInstVer == null)
                 {
                     newInstVer = checkInstVer;
@@ -2000,8 +2000,8 @@ namespace DownloadCenter.Model
                 directoryInfo.SetAccessControl(directorySecurity);
                 if (DefaultInstalledpath != installPath)
                 {
-                    InstallPaths path1 = new InstallPaths(installPath, Name, installPath);
-                    SetDefaultInstalledPath(path1);
+                    InstallPaths rollbackPath = new InstallPaths(installPath, Name, installPath);
+                    SetDefaultInstalledPath(rollbackPath);
                 }
 
             }
