@@ -194,21 +194,20 @@ namespace DownloadCenter.Model
                                 }
 
                                 File.Copy(installers.BuildDirectoryPath, destFile, true);
-                                isDownloading = false;
                                 installers.IsDownloaded = true;
-                                App.Current.Dispatcher.Invoke(() => {
-                                    UpdateInstaller(installers, new EventArgs());
-                                });
                             }).ContinueWith(t =>
                             {
                                 // A failed copy ends like a finished one, so the next download
                                 // is taken and the progress panel goes.
                                 isDownloading = false;
-                                Console.WriteLog(t.Exception.InnerException);
+                                if (t.IsFaulted)
+                                {
+                                    Console.WriteLog(t.Exception.InnerException);
+                                }
                                 App.Current.Dispatcher.Invoke(() => {
                                     UpdateInstaller(installers, new EventArgs());
                                 });
-                            }, TaskContinuationOptions.OnlyOnFaulted);
+                            });
                         }
                         else
                         {
